@@ -1,0 +1,6 @@
+namespace PlanBuilderBRL
+{
+    public partial class GuidanceManager
+    {
+    }
+}
