@@ -1,6 +1,0 @@
-namespace PlanBuilderBRL
-{
-    public partial class GuidanceManager
-    {
-    }
-}
