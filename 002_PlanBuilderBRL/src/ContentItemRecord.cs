@@ -646,6 +646,24 @@ namespace PlanBuilderBRL
             }
         }
         
+        /// <summary>
+        /// The number of the question the item stands under, matched with a vulnerability's
+        /// rootHeadingNumber.
+        /// </summary>
+        public string rootHeadingNumber
+        {
+            get { return questionIndex; }
+        }
+
+        /// <summary>
+        /// The item's column and paragraph number, such as "2a", matched with a vulnerability's
+        /// columnParaNum.
+        /// </summary>
+        public string columnParaNum
+        {
+            get { return itemNumberLabel; }
+        }
+
         public string questionExplanation {
             get { return this.questionExplanationField; }
             set

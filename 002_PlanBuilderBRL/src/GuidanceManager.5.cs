@@ -20,6 +20,7 @@ namespace PlanBuilderBRL
                 // Every New variant overwrites response.version. When several are called on one
                 // response, the last call's guidance version wins.
                 response.version = guidance.version;
+                response.HazardAnalysisC = guidance.HazardAnalysisC;
                 HeadingXML1 heading;
                 SubHeadingXML1 subheading;
                 QuestionXML1 question;

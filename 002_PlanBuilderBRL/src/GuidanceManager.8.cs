@@ -167,6 +167,15 @@ namespace PlanBuilderBRL
             return broadMitigationStrategyComplete;
         }
 
+        /// <summary>
+        /// True when the sub-heading has items and every one of them is completed.
+        /// </summary>
+        public bool Completed(string subHeadingId)
+        {
+            List<ContentItemRecord> items = GetResponseItems().Where(i => i.subHeadingID == subHeadingId).ToList();
+            return items.Count > 0 && items.All(i => i.Completed);
+        }
+
         public GuidanceXML LoadGuidanceFromFile(string filename)
         {
             GuidanceXML guidance = null;
@@ -293,7 +302,7 @@ namespace PlanBuilderBRL
                 string pFilePath = Path.GetDirectoryName(m_ResponseFileName);
                 string pFileName = Path.GetFileNameWithoutExtension(m_ResponseFileName);
                 string pFileExtension = ".sqlite";
-                m_SelfAssessmentFileName = Path.Combine(pFilePath, pFileName, pFileExtension);
+                m_SelfAssessmentFileName = Path.Combine(pFilePath, pFileName + pFileExtension);
 
                 if (!File.Exists(m_SelfAssessmentFileName))
                 {

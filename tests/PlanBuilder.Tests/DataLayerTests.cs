@@ -10,9 +10,7 @@ namespace PlanBuilder.Tests
     {
         static string TempFile(string name)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "pbtests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return Path.Combine(dir, name);
+            return Path.Combine(TestSetup.TempDir(), name);
         }
 
         [Fact]
