@@ -176,6 +176,12 @@ namespace PlanBuilderBRL
             using (RegistryKey ndpKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).
               OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
             {
+                // Mono has no such key: the versions are reported as not available.
+                if (ndpKey == null)
+                {
+                    infoList.Add(" Not available");
+                    return;
+                }
                 foreach (string versionKeyName in ndpKey.GetSubKeyNames())
                 {
                     // Only subkeys starting with "v" are versions; any others are skipped.
@@ -261,6 +267,10 @@ namespace PlanBuilderBRL
             }
             catch (System.Management.ManagementException)
             {
+            }
+            catch (NotImplementedException)
+            {
+                infoList.Add("Processor information: Not available");
             }
         }
         /// <summary>
