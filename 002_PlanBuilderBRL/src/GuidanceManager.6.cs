@@ -624,11 +624,12 @@ namespace PlanBuilderBRL
                                         // inclusion. ignore selects 3a, 3b, 3f and 3g. doingNow
                                         // selects 3b–3f, 3h, 3i and 3m. It also adds 3j and 3l
                                         // when checkBox1 of the latest 3i is set, and 3k when
-                                        // checkBox2 is set.
-                                        if ((qItem.items[0].ignore && (c.itemNumberLabel.Contains("3a") || c.itemNumberLabel.Contains("3b") || c.itemNumberLabel.Contains("3f") || c.itemNumberLabel.Contains("3g"))) ||
+                                        // checkBox2 is set. Before any 2c question is stored,
+                                        // only 2c and 4a items are added.
+                                        if ((qItem.items.Count > 0 && ((qItem.items[0].ignore && (c.itemNumberLabel.Contains("3a") || c.itemNumberLabel.Contains("3b") || c.itemNumberLabel.Contains("3f") || c.itemNumberLabel.Contains("3g"))) ||
                                             (qItem.items[0].doingNow && (c.itemNumberLabel.Contains("3b") || c.itemNumberLabel.Contains("3c") || c.itemNumberLabel.Contains("3d") || c.itemNumberLabel.Contains("3e") || c.itemNumberLabel.Contains("3f") || c.itemNumberLabel.Contains("3h") || c.itemNumberLabel.Contains("3i") || c.itemNumberLabel.Contains("3m"))) ||
                                             (qItem.items[0].doingNow && check1 && (c.itemNumberLabel.Contains("3j") || c.itemNumberLabel.Contains("3l"))) ||
-                                            (qItem.items[0].doingNow && check2 && (c.itemNumberLabel.Contains("3k"))) ||
+                                            (qItem.items[0].doingNow && check2 && (c.itemNumberLabel.Contains("3k"))))) ||
                                             c.itemNumberLabel.Contains("2c") ||
                                             c.itemNumberLabel.Contains("4a"))
                                         {

@@ -44,7 +44,9 @@ namespace PlanBuilder.Tests
 
             gm.UpdateRecentFileList("other.xml");
             gm.UpdateRecentFileList(file);
-            Assert.Equal(new[] { file, "other.xml" }, gm.Config.recentFiles.Take(2));
+            Assert.Equal(file, gm.Config.recentFiles[0]);
+            Assert.Contains("other.xml", gm.Config.recentFiles);
+            Assert.Single(gm.Config.recentFiles, file);
         }
 
         static HeadingXML AddSupplier(GuidanceManager gm, string name, HeadingXML anchor, string index, string item)

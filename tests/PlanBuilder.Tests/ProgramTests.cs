@@ -129,6 +129,8 @@ namespace PlanBuilder.Tests
 
                 var printGmp = Ui.Field<ToolStripMenuItem>(form, "printGMPToolStripMenuItem");
                 bool before = gm.OptionItemEnabled(ConfigXML.PRINT_GMP);
+                Ui.Field<ToolStripMenuItem>(form, "optionsToolStripMenuItem").ShowDropDown();
+                Assert.Equal(before, printGmp.Checked);
                 printGmp.PerformClick();
                 Assert.Equal(!before, gm.OptionItemEnabled(ConfigXML.PRINT_GMP));
                 Assert.Equal(!before, ConfigXML.LoadFromFile(Path.Combine(Path.GetDirectoryName(gm.MasterSelfAssessmentFileName), "Config.xml")).optionItems.Single(o => o.optionName == ConfigXML.PRINT_GMP).enabled);

@@ -33,6 +33,11 @@ namespace PlanBuilder.Forms
         private ToolStripMenuItem printCheckListsToolStripMenuItem;
         private ToolStripMenuItem printProductStepsToolStripMenuItem;
         private ToolStripMenuItem printGMPToolStripMenuItem;
+        private ToolStripMenuItem reportsToolStripMenuItem;
+        private ToolStripMenuItem foodSafetyPlanToolStripMenuItem;
+        private ToolStripMenuItem processPreventiveToolStripMenuItem;
+        private ToolStripMenuItem recallPlanToolStripMenuItem;
+        private ToolStripMenuItem recordKeepingToolStripMenuItem;
         private ToolStripMenuItem helpToolStripMenuItem;
         private ToolStripMenuItem systemInformationToolStripMenuItem;
         private TabControl tabControlMain;
@@ -41,11 +46,14 @@ namespace PlanBuilder.Forms
         {
             InitializeComponent();
             this.Icon = Resources.Icon;
+            ViewManager.Instance.MainForm = this;
 
             GuidanceManager.Instance.CopyBackupGuidanceXmlToUserDirectory();
             // Reading the settings creates Config.xml with its defaults when there is none.
             ConfigXML config = GuidanceManager.Instance.Config;
-            GuidanceManager.Instance.CreateNewResponse();
+            // New plans come from the standard guidance: a custom guidance file holds only the
+            // supply-chain section.
+            GuidanceManager.Instance.CreateNewResponse(false);
             UpdateRecentFilesMenu();
         }
 
@@ -73,7 +81,7 @@ namespace PlanBuilder.Forms
         {
             if (!ConfirmDiscardChanges())
                 return;
-            GuidanceManager.Instance.CreateNewResponse();
+            GuidanceManager.Instance.CreateNewResponse(false);
         }
 
         internal void OpenPlan(string fileName)
@@ -221,6 +229,39 @@ namespace PlanBuilder.Forms
             GuidanceManager.Instance.UpdateOptionItem((string)option.Tag, option.Checked);
         }
 
+        /// <summary>
+        /// The plan report is one shared window; shown as a dialog it is only hidden when closed,
+        /// so it opens again the next time.
+        /// </summary>
+        private void foodSafetyPlanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ViewManager.Instance.FoodDefensePlanForm.ShowDialog(this);
+        }
+
+        private void processPreventiveToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (ProcessPreventivePlanSpreadsheetForm form = new ProcessPreventivePlanSpreadsheetForm())
+            {
+                form.ShowDialog(this);
+            }
+        }
+
+        private void recallPlanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (RecallPlanSpreadsheetForm form = new RecallPlanSpreadsheetForm())
+            {
+                form.ShowDialog(this);
+            }
+        }
+
+        private void recordKeepingToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (RecordKeepingSpreadsheetForm form = new RecordKeepingSpreadsheetForm())
+            {
+                form.ShowDialog(this);
+            }
+        }
+
         private void systemInformationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             using (SystemInfoForm form = new SystemInfoForm())
@@ -255,6 +296,11 @@ namespace PlanBuilder.Forms
             this.printCheckListsToolStripMenuItem = NewOption("Print Checklists", ConfigXML.PRINT_CHECKLISTS);
             this.printProductStepsToolStripMenuItem = NewOption("Print Product Steps", ConfigXML.PRINT_PS);
             this.printGMPToolStripMenuItem = NewOption("Print GMP", ConfigXML.PRINT_GMP);
+            this.reportsToolStripMenuItem = new ToolStripMenuItem();
+            this.foodSafetyPlanToolStripMenuItem = new ToolStripMenuItem();
+            this.processPreventiveToolStripMenuItem = new ToolStripMenuItem();
+            this.recallPlanToolStripMenuItem = new ToolStripMenuItem();
+            this.recordKeepingToolStripMenuItem = new ToolStripMenuItem();
             this.helpToolStripMenuItem = new ToolStripMenuItem();
             this.systemInformationToolStripMenuItem = new ToolStripMenuItem();
             this.tabControlMain = new TabControl();
@@ -266,6 +312,7 @@ namespace PlanBuilder.Forms
             this.menuStripMain.Items.AddRange(new ToolStripItem[] {
             this.fileToolStripMenuItem,
             this.optionsToolStripMenuItem,
+            this.reportsToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.menuStripMain.Name = "menuStripMain";
             //
@@ -310,6 +357,23 @@ namespace PlanBuilder.Forms
             this.optionsToolStripMenuItem.DropDownOpening += new EventHandler(this.optionsToolStripMenuItem_DropDownOpening);
             this.reportHeaderToolStripMenuItem.Text = "Report &Header...";
             this.reportHeaderToolStripMenuItem.Click += new EventHandler(this.reportHeaderToolStripMenuItem_Click);
+            //
+            // reportsToolStripMenuItem
+            //
+            this.reportsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.foodSafetyPlanToolStripMenuItem,
+            this.processPreventiveToolStripMenuItem,
+            this.recallPlanToolStripMenuItem,
+            this.recordKeepingToolStripMenuItem});
+            this.reportsToolStripMenuItem.Text = "&Reports";
+            this.foodSafetyPlanToolStripMenuItem.Text = "&Food Safety Plan...";
+            this.foodSafetyPlanToolStripMenuItem.Click += new EventHandler(this.foodSafetyPlanToolStripMenuItem_Click);
+            this.processPreventiveToolStripMenuItem.Text = "&Process Preventive Controls...";
+            this.processPreventiveToolStripMenuItem.Click += new EventHandler(this.processPreventiveToolStripMenuItem_Click);
+            this.recallPlanToolStripMenuItem.Text = "Re&call Plan...";
+            this.recallPlanToolStripMenuItem.Click += new EventHandler(this.recallPlanToolStripMenuItem_Click);
+            this.recordKeepingToolStripMenuItem.Text = "Record &Keeping...";
+            this.recordKeepingToolStripMenuItem.Click += new EventHandler(this.recordKeepingToolStripMenuItem_Click);
             //
             // helpToolStripMenuItem
             //
