@@ -5,7 +5,10 @@ namespace PlanBuilderBRL
 {
     /// <summary>
     /// Singleton that adds and removes nodes of the open plan (ResponseXML). A new node goes at
-    /// the given index when insertAbove is set, after it otherwise, and at the end for -1. The
+    /// the given index when insertAbove is set, after it otherwise, and at the end for -1. A
+    /// supply-chain heading or subheading always goes after its anchor: a supplier after the
+    /// heading it is added to, an ingredient's subheadings after its "Add Ingredient" subheading,
+    /// the order the supply-chain tree and its readers rely on. The
     /// method suffix names the section as GuidanceManager does: 1 is items3, 2 is items4, 3 is
     /// items1, 4 is items2, 5, 6 and 9 are items5, items6 and items9.
     /// </summary>
@@ -53,7 +56,7 @@ namespace PlanBuilderBRL
 
         public void CreateNewHeading(ref ResponseXML response, HeadingXML heading, int index, bool insertAbove)
         {
-            Insert(response.items, heading, index, insertAbove);
+            Insert(response.items, heading, index, false);
         }
 
         public void CreateNewHeading1(ref ResponseXML response, HeadingXML1 heading, int index, bool insertAbove)
@@ -93,7 +96,7 @@ namespace PlanBuilderBRL
 
         public void CreateNewSubHeading(ref ResponseXML response, SubHeadingXML subHeading, ref HeadingXML heading, int index, bool insertAbove)
         {
-            Insert(heading.items, subHeading, index, insertAbove);
+            Insert(heading.items, subHeading, index, false);
         }
 
         public void CreateNewSubHeading(ref ResponseXML response, SubHeadingXML1 subHeading, ref HeadingXML1 heading, int index, bool insertAbove)

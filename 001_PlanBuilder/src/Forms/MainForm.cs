@@ -41,6 +41,8 @@ namespace PlanBuilder.Forms
         private ToolStripMenuItem helpToolStripMenuItem;
         private ToolStripMenuItem systemInformationToolStripMenuItem;
         private TabControl tabControlMain;
+        private TabPage tabPageSupplyChain;
+        private PlanBuilder.Controls.BasicPlan2 basicPlan2;
 
         public MainForm()
         {
@@ -54,6 +56,7 @@ namespace PlanBuilder.Forms
             // New plans come from the standard guidance: a custom guidance file holds only the
             // supply-chain section.
             GuidanceManager.Instance.CreateNewResponse(false);
+            LoadSections();
             UpdateRecentFilesMenu();
         }
 
@@ -82,13 +85,30 @@ namespace PlanBuilder.Forms
             if (!ConfirmDiscardChanges())
                 return;
             GuidanceManager.Instance.CreateNewResponse(false);
+            LoadSections();
         }
 
         internal void OpenPlan(string fileName)
         {
             GuidanceManager.Instance.LoadResponseFromFile(fileName);
+            LoadSections();
             GuidanceManager.Instance.UpdateRecentFileList(fileName);
             UpdateRecentFilesMenu();
+        }
+
+        /// <summary>
+        /// Shows the open plan in the section tabs.
+        /// </summary>
+        private void LoadSections()
+        {
+            this.basicPlan2.Close();
+            this.basicPlan2.LoadTreeNodes(true);
+        }
+
+        private void section_TabChangeRequest(object sender, PlanBuilder.Controls.BasicPlan2.TabChangeEventArgs e)
+        {
+            if (e.TabName < this.tabControlMain.TabCount)
+                this.tabControlMain.SelectedIndex = e.TabName;
         }
 
         /// <summary>
@@ -304,6 +324,8 @@ namespace PlanBuilder.Forms
             this.helpToolStripMenuItem = new ToolStripMenuItem();
             this.systemInformationToolStripMenuItem = new ToolStripMenuItem();
             this.tabControlMain = new TabControl();
+            this.tabPageSupplyChain = new TabPage();
+            this.basicPlan2 = new PlanBuilder.Controls.BasicPlan2();
             this.menuStripMain.SuspendLayout();
             this.SuspendLayout();
             //
@@ -385,8 +407,21 @@ namespace PlanBuilder.Forms
             //
             // tabControlMain
             //
+            this.tabControlMain.Controls.Add(this.tabPageSupplyChain);
             this.tabControlMain.Dock = DockStyle.Fill;
             this.tabControlMain.Name = "tabControlMain";
+            //
+            // tabPageSupplyChain
+            //
+            this.tabPageSupplyChain.Controls.Add(this.basicPlan2);
+            this.tabPageSupplyChain.Name = "tabPageSupplyChain";
+            this.tabPageSupplyChain.Text = "Supply-Chain Program";
+            //
+            // basicPlan2
+            //
+            this.basicPlan2.Dock = DockStyle.Fill;
+            this.basicPlan2.Name = "basicPlan2";
+            this.basicPlan2.TabChangeRequest += new PlanBuilder.Controls.BasicPlan2.TabChangeRequestEventHandler(this.section_TabChangeRequest);
             //
             // MainForm
             //
