@@ -42,6 +42,14 @@ namespace PlanBuilder.Tests
             button.PerformClick();
         }
 
+        /// <summary>
+        /// Clicks a check box as the mouse does: it toggles and raises Click.
+        /// </summary>
+        public static void Click(CheckBox checkBox)
+        {
+            checkBox.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(checkBox, new object[] { EventArgs.Empty });
+        }
+
         public static IEnumerable<Control> All(Control parent)
         {
             foreach (Control child in parent.Controls)

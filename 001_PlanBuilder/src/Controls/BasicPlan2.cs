@@ -1745,6 +1745,8 @@ namespace PlanBuilder.Controls
             TreeNode selectedTreeNode = null;
 
             List<ContentItemRecord> contentItemRecordList = GuidanceManager.Instance.GetResponseItems();
+            // Mono's binding source keeps its old position into the new list: it starts again at 0.
+            contentItemRecordBindingSource.Position = 0;
             contentItemRecordBindingSource.DataSource = contentItemRecordList;
             // All records are fetched once and then filtered for each sub-heading.
             foreach (HeadingXML heading in GuidanceManager.Instance.Response.items)
