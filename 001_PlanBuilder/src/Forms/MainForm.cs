@@ -43,6 +43,8 @@ namespace PlanBuilder.Forms
         private TabControl tabControlMain;
         private TabPage tabPageSupplyChain;
         private PlanBuilder.Controls.BasicPlan2 basicPlan2;
+        private TabPage tabPageHazardAnalysis;
+        private PlanBuilder.Controls.HazardAnalysis hazardAnalysis;
 
         public MainForm()
         {
@@ -103,9 +105,16 @@ namespace PlanBuilder.Forms
         {
             this.basicPlan2.Close();
             this.basicPlan2.LoadTreeNodes(true);
+            this.hazardAnalysis.LoadTreeViewNodes(true, "0");
         }
 
         private void section_TabChangeRequest(object sender, PlanBuilder.Controls.BasicPlan2.TabChangeEventArgs e)
+        {
+            if (e.TabName < this.tabControlMain.TabCount)
+                this.tabControlMain.SelectedIndex = e.TabName;
+        }
+
+        private void hazardAnalysis_TabChangeRequest(object sender, PlanBuilder.Controls.HazardAnalysis.TabChangeEventArgs e)
         {
             if (e.TabName < this.tabControlMain.TabCount)
                 this.tabControlMain.SelectedIndex = e.TabName;
@@ -326,6 +335,8 @@ namespace PlanBuilder.Forms
             this.tabControlMain = new TabControl();
             this.tabPageSupplyChain = new TabPage();
             this.basicPlan2 = new PlanBuilder.Controls.BasicPlan2();
+            this.tabPageHazardAnalysis = new TabPage();
+            this.hazardAnalysis = new PlanBuilder.Controls.HazardAnalysis();
             this.menuStripMain.SuspendLayout();
             this.SuspendLayout();
             //
@@ -408,6 +419,7 @@ namespace PlanBuilder.Forms
             // tabControlMain
             //
             this.tabControlMain.Controls.Add(this.tabPageSupplyChain);
+            this.tabControlMain.Controls.Add(this.tabPageHazardAnalysis);
             this.tabControlMain.Dock = DockStyle.Fill;
             this.tabControlMain.Name = "tabControlMain";
             //
@@ -422,6 +434,18 @@ namespace PlanBuilder.Forms
             this.basicPlan2.Dock = DockStyle.Fill;
             this.basicPlan2.Name = "basicPlan2";
             this.basicPlan2.TabChangeRequest += new PlanBuilder.Controls.BasicPlan2.TabChangeRequestEventHandler(this.section_TabChangeRequest);
+            //
+            // tabPageHazardAnalysis
+            //
+            this.tabPageHazardAnalysis.Controls.Add(this.hazardAnalysis);
+            this.tabPageHazardAnalysis.Name = "tabPageHazardAnalysis";
+            this.tabPageHazardAnalysis.Text = "Hazard Analysis";
+            //
+            // hazardAnalysis
+            //
+            this.hazardAnalysis.Dock = DockStyle.Fill;
+            this.hazardAnalysis.Name = "hazardAnalysis";
+            this.hazardAnalysis.TabChangeRequest += new PlanBuilder.Controls.HazardAnalysis.TabChangeRequestEventHandler(this.hazardAnalysis_TabChangeRequest);
             //
             // MainForm
             //
