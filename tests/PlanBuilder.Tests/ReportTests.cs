@@ -21,6 +21,11 @@ namespace PlanBuilder.Tests
             return text;
         }
 
+        internal static string OpenPlanReport(MainForm form)
+        {
+            return OpenReport(form, "foodSafetyPlanToolStripMenuItem");
+        }
+
         static MainForm Start()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;

@@ -272,6 +272,7 @@ namespace PlanBuilder.Controls
             this.checkBox1.UseVisualStyleBackColor = true;
             this.checkBox1.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.contentItemRecordBindingSource, "checkBox1", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.checkBox1.Click += new System.EventHandler(this.checkBox1_Click);
+            this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
             // 
             // checkBox2
             // 
@@ -315,6 +316,7 @@ namespace PlanBuilder.Controls
             this.checkBox3.UseVisualStyleBackColor = true;
             this.checkBox3.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.contentItemRecordBindingSource, "checkBox3", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.checkBox3.Click += new System.EventHandler(this.checkBox3_Click);
+            this.checkBox3.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
             // 
             // checkBox4
             // 
@@ -358,6 +360,7 @@ namespace PlanBuilder.Controls
             this.checkBox5.UseVisualStyleBackColor = true;
             this.checkBox5.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.contentItemRecordBindingSource, "checkBox5", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.checkBox5.Click += new System.EventHandler(this.checkBox5_Click);
+            this.checkBox5.CheckedChanged += new System.EventHandler(this.checkBox5_CheckedChanged);
             // 
             // checkBox6
             // 

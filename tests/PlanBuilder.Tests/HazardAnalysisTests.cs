@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PlanBuilder.Controls;
+using PlanBuilder.Forms;
+using PlanBuilderBRL;
+using PlanBuilderDAL;
+using Xunit;
+
+namespace PlanBuilder.Tests
+{
+    public class HazardAnalysisTests
+    {
+        static MainForm Start()
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            MainForm form = new MainForm();
+            form.Show();
+            Ui.Field<TabControl>(form, "tabControlMain").SelectedIndex = 1;
+            Application.DoEvents();
+            return form;
+        }
+
+        static T Part<T>(MainForm form, string name)
+        {
+            return Ui.Field<T>(Ui.Field<HazardAnalysis>(form, "hazardAnalysis"), name);
+        }
+
+        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                    yield return child;
+            }
+        }
+
+        static TreeNode Select(MainForm form, string text)
+        {
+            TreeView tree = Part<TreeView>(form, "treeViewMain");
+            TreeNode node = Nodes(tree.Nodes).First(n => n.Text.StartsWith(text));
+            tree.SelectedNode = node;
+            return node;
+        }
+
+        /// <summary>
+        /// Runs the action, pressing OK or Yes on every message it shows; returns their texts.
+        /// </summary>
+        static List<string> Answering(Action action)
+        {
+            var said = new List<string>();
+            Ui.Answer(f =>
+            {
+                said.Add(string.Join(" ", Ui.All(f).OfType<Label>().Select(l => l.Text)));
+                Ui.Click(f, Ui.All(f).OfType<Button>().Any(b => b.Text == "Yes") ? "Yes" : "OK");
+            }, action);
+            return said;
+        }
+
+        static List<string> AddStep(MainForm form, string name)
+        {
+            Select(form, "1. Add each process step");
+            Part<TextBox>(form, "textBoxProductName").Text = name;
+            return Answering(() => Part<Button>(form, "buttonAddProduct").PerformClick());
+        }
+
+        static ContentItemRecord1 Record(string step, string label)
+        {
+            return GuidanceManager.Instance.GetResponseItems3().First(r => r.headingLabel == step && r.itemNumberLabel == label);
+        }
+
+        static void AddHazard(MainForm form, string type, string name)
+        {
+            Part<ComboBox>(form, "comboBox1").SelectedItem = type;
+            Part<TextBox>(form, "textBox1").Text = name;
+            Answering(() => Part<Button>(form, "buttonAddNumber").PerformClick());
+        }
+
+        [Fact]
+        public void StepsAreAddedAndBlankOrDuplicateNamesRefused()
+        {
+            using (MainForm form = Start())
+            {
+                Assert.Contains("Cannot be Blank", AddStep(form, " ").Single());
+                Assert.Empty(AddStep(form, "Milk: Step01: Receiving"));
+                Assert.Contains("already exists", AddStep(form, "Milk: Step01: Receiving").Single());
+                Assert.Empty(AddStep(form, "Milk: Step02: Storage"));
+                Assert.Equal(new[] { "Hazard Analysis", "Milk: Step02: Storage", "Milk: Step01: Receiving" }, GuidanceManager.Instance.Response.items1.Select(h => h.label));
+                Assert.Equal(new[] { "1a", "2a", "2b", "2c" }, GuidanceManager.Instance.GetResponseItems3().Where(r => r.headingLabel == "Milk: Step01: Receiving").Select(r => r.itemNumberLabel));
+                Assert.Contains(Nodes(Part<TreeView>(form, "treeViewMain").Nodes), n => n.Text == "Milk: Step01: Receiving");
+            }
+        }
+
+        [Fact]
+        public void HazardQuestionsAreAnsweredWithComments()
+        {
+            using (MainForm form = Start())
+            {
+                AddStep(form, "Milk: Step01: Receiving");
+                Select(form, "1a.");
+                Ui.Click(Part<CheckBox>(form, "checkBox1"));
+                Part<TextBox>(form, "textBoxCommentsBH").Text = "Listeria";
+                Ui.Click(Part<CheckBox>(form, "checkBox4"));
+                Ui.Click(Part<CheckBox>(form, "checkBox6"));
+                ContentItemRecord1 answer = Record("Milk: Step01: Receiving", "1a");
+                Assert.True(answer.checkBox1);
+                Assert.True(answer.checkBox4);
+                Assert.True(answer.checkBox6);
+                Assert.False(answer.checkBox2);
+                Assert.Equal("Listeria", answer.comments1);
+
+                Ui.Click(Part<CheckBox>(form, "checkBox1"));
+                Assert.False(answer.checkBox1);
+                Assert.Equal("", answer.comments1);
+            }
+        }
+
+        [Fact]
+        public void HazardGridTakesHazardsAndPreventiveControls()
+        {
+            using (MainForm form = Start())
+            {
+                AddStep(form, "Milk: Step01: Receiving");
+                Select(form, "1a.");
+                Ui.Click(Part<CheckBox>(form, "checkBox1"));
+                Ui.Click(Part<CheckBox>(form, "checkBox4"));
+                Ui.Click(Part<CheckBox>(form, "checkBox6"));
+                AddHazard(form, "Biological", "Salmonella");
+                AddHazard(form, "Biological", "Salmonella");
+                HeadingXML1 step = GuidanceManager.Instance.Response.items1.Single(h => h.label == "Milk: Step01: Receiving");
+                Assert.Equal("Salmonella", step.CheckList.Single().HazardName);
+
+                step.CheckList[0].cb2aY = true;
+                step.CheckList[0].HazardComment = "Raw milk";
+                List<string> said = Answering(() =>
+                {
+                    Select(form, "2b.");
+                    Part<DataGridView>(form, "dataGridView1").CurrentCell = Part<DataGridView>(form, "dataGridView1").Rows[0].Cells[0];
+                });
+                Assert.Empty(said);
+                Part<ComboBox>(form, "comboBox1").SelectedItem = "Process PC";
+                Answering(() => Part<Button>(form, "buttonAddNumber").PerformClick());
+                Assert.Equal("Process PC", step.CheckList.Single().PreventiveControlName);
+                step.CheckList[0].cb2dY = true;
+                Assert.Equal("Milk: Step01: Receiving", GuidanceManager.Instance.CreateListHazardByIDs("Process PC").Single()[0]);
+            }
+        }
+
+        [Fact]
+        public void AStepIsDeletedFromItsMenu()
+        {
+            using (MainForm form = Start())
+            {
+                AddStep(form, "Milk: Step01: Receiving");
+                Select(form, "Milk: Step01: Receiving");
+                Assert.NotNull(Part<TreeView>(form, "treeViewMain").ContextMenuStrip);
+                Ui.Answer(f => Ui.Click(f, "Cancel"), () => Part<ToolStripMenuItem>(form, "deleteStepToolStripMenuItem").PerformClick());
+                Assert.Equal(2, GuidanceManager.Instance.Response.items1.Count);
+                Answering(() => Part<ToolStripMenuItem>(form, "deleteStepToolStripMenuItem").PerformClick());
+                Assert.Equal(new[] { "Hazard Analysis" }, GuidanceManager.Instance.Response.items1.Select(h => h.label));
+                Assert.DoesNotContain(Nodes(Part<TreeView>(form, "treeViewMain").Nodes), n => n.Text.StartsWith("Milk"));
+            }
+        }
+
+        [Fact]
+        public void ProductStepsAreImportedInImportMode()
+        {
+            using (MainForm form = Start())
+            {
+                GuidanceManager gm = GuidanceManager.Instance;
+                gm.SetHazardAnalysisCheck("import");
+                gm.Response.productSteps.Add(new PSProdSteps { iid = "p1", ProductName = "Milk", StepNumber = "1", StepName = "Receiving" });
+                gm.Response.productSteps.Add(new PSProdSteps { iid = "p2", ProductName = "Milk", StepNumber = "2", StepName = "Storage" });
+                string file = Path.Combine(TestSetup.TempDir(), "Import.xml");
+                form.SavePlanTo(file);
+                form.OpenPlan(file);
+
+                Select(form, "1. Add each process step");
+                Assert.True(Part<Button>(form, "buttonImportStep").Visible);
+                Answering(() => Part<Button>(form, "buttonImportStep").PerformClick());
+                Assert.Equal(new[] { "p1", "p2" }, gm.Response.items1.Where(h => h.label != "Hazard Analysis").Select(h => h.iid).OrderBy(i => i));
+                Assert.Contains(gm.Response.items1, h => h.label == "Milk: Step 01: Receiving");
+            }
+        }
+
+        [Fact]
+        public void HazardAnswersAreKeptThroughSaveAndReopen()
+        {
+            using (MainForm form = Start())
+            {
+                AddStep(form, "Milk: Step01: Receiving");
+                Select(form, "1a.");
+                Ui.Click(Part<CheckBox>(form, "checkBox3"));
+                Part<TextBox>(form, "textBoxCommentsCH").Text = "Cleaning agents";
+                AddHazard(form, "Chemical", "Detergent");
+                string file = Path.Combine(TestSetup.TempDir(), "Hazards.xml");
+                form.SavePlanTo(file);
+                form.NewPlan();
+                Assert.Single(GuidanceManager.Instance.Response.items1);
+
+                form.OpenPlan(file);
+                HeadingXML1 step = GuidanceManager.Instance.Response.items1.Single(h => h.label == "Milk: Step01: Receiving");
+                Assert.Equal("Detergent", step.CheckList.Single().HazardName);
+                Assert.True(Record("Milk: Step01: Receiving", "1a").checkBox3);
+                Select(form, "1a.");
+                Assert.Equal("Cleaning agents", Part<TextBox>(form, "textBoxCommentsCH").Text);
+                Assert.Contains("HazardName: Detergent", ReportTests.OpenPlanReport(form));
+            }
+        }
+    }
+}
