@@ -392,6 +392,7 @@ namespace PlanBuilder.Controls
             // groupBox2
             // 
             this.groupBox2.AutoSize = true;
+            this.groupBox2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.groupBox2.Controls.Add(this.flowLayoutPanel2);
             this.groupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.groupBox2.Name = "groupBox2";
@@ -407,6 +408,8 @@ namespace PlanBuilder.Controls
             this.flowLayoutPanel2.Controls.Add(this.buttonAddNumber);
             this.flowLayoutPanel2.Controls.Add(this.buttonDeleteNumber);
             this.flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowLayoutPanel2.WrapContents = false;
             this.flowLayoutPanel2.Name = "flowLayoutPanel2";
             this.flowLayoutPanel2.Visible = false;
             // 
