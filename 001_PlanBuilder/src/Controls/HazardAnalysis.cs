@@ -14,6 +14,7 @@ using System.Reflection;
 using System.Drawing.Printing;
 using System.Data;
 using System.Linq.Expressions;
+using static PlanBuilder.Controls.TreeViewScroll;
 
 namespace PlanBuilder.Controls
 {
@@ -434,36 +435,6 @@ namespace PlanBuilder.Controls
         {
             return new Point(GetScrollPos((int)treeView.Handle, 0), GetScrollPos((int)treeView.Handle, 1));
         }
-
-        // user32's GetScrollPos and SetScrollPos are not there under Mono: the tree's top visible
-        // node stands for its vertical scroll position. The horizontal bar (0) is left alone.
-        private static int GetScrollPos(int hWnd, int nBar)
-        {
-            TreeView tree = Control.FromHandle((IntPtr)hWnd) as TreeView;
-            int position = 0;
-            if (nBar == 1 && tree != null)
-                for (TreeNode node = tree.TopNode; node != null && node.PrevVisibleNode != null; node = node.PrevVisibleNode)
-                    position++;
-            return position;
-        }
-
-        private static int SetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw)
-        {
-            TreeView tree = Control.FromHandle(hWnd) as TreeView;
-            if (nBar == 1 && tree != null && tree.Nodes.Count > 0)
-            {
-                TreeNode node = tree.Nodes[0];
-                for (int i = 0; i < nPos && node.NextVisibleNode != null; i++)
-                    node = node.NextVisibleNode;
-                tree.TopNode = node;
-            }
-            return nPos;
-        }
-
-        [DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
-
-        private const int WM_VSCROLL = 0x0115;
 
         #region public methods
 
