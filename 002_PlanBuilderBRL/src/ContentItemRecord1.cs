@@ -47,11 +47,6 @@ namespace PlanBuilderBRL
             whyStatement = responseContent.whyStatement;
         }
 
-        public ContentItemXML1 ContentItem
-        {
-            get { return m_ContentItem; }
-        }
-
         /// <summary>
         /// The subheading the item stands under; the tree views list a subheading's items by it.
         /// </summary>
@@ -167,19 +162,6 @@ namespace PlanBuilderBRL
             }
         }
 
-        public string additionalContent
-        {
-            get { return m_ContentItem.additionalContent; }
-            set
-            {
-                if (!Equals(m_ContentItem.additionalContent, value))
-                {
-                    m_ContentItem.additionalContent = value;
-                    OnPropertyChanged("additionalContent");
-                }
-            }
-        }
-
         public string version
         {
             get { return m_ContentItem.version; }
@@ -228,19 +210,6 @@ namespace PlanBuilderBRL
                 {
                     m_ContentItem.gap = value;
                     OnPropertyChanged("gap");
-                }
-            }
-        }
-
-        public bool gapImpractical
-        {
-            get { return m_ContentItem.gapImpractical; }
-            set
-            {
-                if (m_ContentItem.gapImpractical != value)
-                {
-                    m_ContentItem.gapImpractical = value;
-                    OnPropertyChanged("gapImpractical");
                 }
             }
         }
@@ -358,84 +327,6 @@ namespace PlanBuilderBRL
                 {
                     m_ContentItem.checkBoxCurrentlyDoing = value;
                     OnPropertyChanged("checkBoxCurrentlyDoing");
-                }
-            }
-        }
-
-        public bool cheBox1
-        {
-            get { return m_ContentItem.cheBox1; }
-            set
-            {
-                if (m_ContentItem.cheBox1 != value)
-                {
-                    m_ContentItem.cheBox1 = value;
-                    OnPropertyChanged("cheBox1");
-                }
-            }
-        }
-
-        public bool cheBox3
-        {
-            get { return m_ContentItem.cheBox3; }
-            set
-            {
-                if (m_ContentItem.cheBox3 != value)
-                {
-                    m_ContentItem.cheBox3 = value;
-                    OnPropertyChanged("cheBox3");
-                }
-            }
-        }
-
-        public bool cheBox6
-        {
-            get { return m_ContentItem.cheBox6; }
-            set
-            {
-                if (m_ContentItem.cheBox6 != value)
-                {
-                    m_ContentItem.cheBox6 = value;
-                    OnPropertyChanged("cheBox6");
-                }
-            }
-        }
-
-        public bool cheBox8
-        {
-            get { return m_ContentItem.cheBox8; }
-            set
-            {
-                if (m_ContentItem.cheBox8 != value)
-                {
-                    m_ContentItem.cheBox8 = value;
-                    OnPropertyChanged("cheBox8");
-                }
-            }
-        }
-
-        public bool cheBox11
-        {
-            get { return m_ContentItem.cheBox11; }
-            set
-            {
-                if (m_ContentItem.cheBox11 != value)
-                {
-                    m_ContentItem.cheBox11 = value;
-                    OnPropertyChanged("cheBox11");
-                }
-            }
-        }
-
-        public bool cheBox13
-        {
-            get { return m_ContentItem.cheBox13; }
-            set
-            {
-                if (m_ContentItem.cheBox13 != value)
-                {
-                    m_ContentItem.cheBox13 = value;
-                    OnPropertyChanged("cheBox13");
                 }
             }
         }

@@ -127,7 +127,7 @@ namespace PlanBuilder.Tests
             ContentItemRecord1 gmp = gm.GetResponseItems4()[0];
             gmp.checkBox1 = true;
             gmp.comment = "Hair nets";
-            Assert.True(gmp.ContentItem.checkBox1);
+            Assert.True(gm.Response.items2[0].items[0].items[0].items[0].checkBox1);
             Assert.Equal("Hair nets", gm.Response.items2[0].items[0].items[0].items[0].comment);
             Assert.Equal(gmp.subHeadingID, gmp.parentID);
 
