@@ -8,12 +8,10 @@ namespace PlanBuilderBRL
         public MitigationQueryResult(string text, string node, string href)
         {
             Text = text;
-            Node = node;
             HREF = href;
         }
 
         public string Text { get; private set; }
-        public string Node { get; private set; }
         public string HREF { get; private set; }
     }
 

@@ -16,7 +16,6 @@ namespace PlanBuilderDAL
         }
 
         private string contactNameField;
-        private string contactTitleField;
         private string contactPhoneField;
 
         public string contactName
@@ -28,19 +27,6 @@ namespace PlanBuilderDAL
                 {
                     this.contactNameField = value;
                     OnPropertyChanged("contactName");
-                }
-            }
-        }
-
-        public string contactTitle
-        {
-            get { return this.contactTitleField; }
-            set
-            {
-                if (!Equals(this.contactTitleField, value))
-                {
-                    this.contactTitleField = value;
-                    OnPropertyChanged("contactTitle");
                 }
             }
         }
