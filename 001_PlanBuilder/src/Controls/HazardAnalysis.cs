@@ -431,11 +431,6 @@ namespace PlanBuilder.Controls
             treeViewMain.SelectedNode = treeViewMain.Nodes[0].FirstNode;
         }
 
-        private Point GetTreeViewScrollPos(TreeView treeView)
-        {
-            return new Point(GetScrollPos((int)treeView.Handle, 0), GetScrollPos((int)treeView.Handle, 1));
-        }
-
         #region public methods
 
         public void HazardAnalysis_Load(object sender, EventArgs e)

@@ -22,6 +22,11 @@ namespace PlanBuilder.Controls
         [DllImport("user32.dll")]
         internal static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
 
+        internal static System.Drawing.Point GetTreeViewScrollPos(TreeView treeView)
+        {
+            return new System.Drawing.Point(GetScrollPos((int)treeView.Handle, 0), GetScrollPos((int)treeView.Handle, 1));
+        }
+
         internal static int GetScrollPos(int hWnd, int nBar)
         {
             TreeView tree = Control.FromHandle((IntPtr)hWnd) as TreeView;

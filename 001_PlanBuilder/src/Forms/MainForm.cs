@@ -108,16 +108,20 @@ namespace PlanBuilder.Forms
             this.hazardAnalysis.LoadTreeViewNodes(true, "0");
         }
 
+        private void ShowTab(int tab)
+        {
+            if (tab < this.tabControlMain.TabCount)
+                this.tabControlMain.SelectedIndex = tab;
+        }
+
         private void section_TabChangeRequest(object sender, PlanBuilder.Controls.BasicPlan2.TabChangeEventArgs e)
         {
-            if (e.TabName < this.tabControlMain.TabCount)
-                this.tabControlMain.SelectedIndex = e.TabName;
+            ShowTab(e.TabName);
         }
 
         private void hazardAnalysis_TabChangeRequest(object sender, PlanBuilder.Controls.HazardAnalysis.TabChangeEventArgs e)
         {
-            if (e.TabName < this.tabControlMain.TabCount)
-                this.tabControlMain.SelectedIndex = e.TabName;
+            ShowTab(e.TabName);
         }
 
         /// <summary>
