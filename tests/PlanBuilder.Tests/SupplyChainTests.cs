@@ -80,6 +80,7 @@ namespace PlanBuilder.Tests
                 Assert.Equal("Only flour", Record("1b").comment);
                 Part<Button>(form, "buttonApplySampleContent").PerformClick();
                 Assert.Equal(Record("1b").sampleContent ?? "", Record("1b").comment ?? "");
+                Assert.Equal(Record("1b").comment ?? "", Part<TextBox>(form, "textBoxComments").Text);
             }
         }
 
@@ -126,10 +127,43 @@ namespace PlanBuilder.Tests
                 DataGridView grid = Part<DataGridView>(form, "dataGridViewSupplier");
                 Assert.True(grid.Visible);
                 Assert.Equal(38, grid.Rows.Count);
-                typeof(BasicPlan2).GetMethod("dataGridViewSupplier_CellClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(Ui.Field<BasicPlan2>(form, "basicPlan2"), new object[] { grid, new DataGridViewCellEventArgs(0, 1) });
+                // A click as the grid passes it on: CellClick, then the cell's own content click;
+                // then the user leaves the cell.
+                grid.CurrentCell = grid[0, 1];
+                var click = new DataGridViewCellEventArgs(0, 1);
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+                typeof(DataGridViewCell).GetMethod("OnContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid[0, 1], new object[] { click });
+                grid.EndEdit();
                 Assert.True(checkList[1].cb1);
                 Assert.False(checkList[1].cb2);
+            }
+        }
+
+        [Fact]
+        public void EachIngredientKeepsItsOwnAnswers()
+        {
+            using (MainForm form = Start())
+            {
+                AddSupplier(form, "2a.", "Acme");
+                AddIngredient(form, "Flour");
+                AddIngredient(form, "Sugar");
+                TreeView tree = Part<TreeView>(form, "treeViewMain");
+                TreeNode flour = Nodes(tree.Nodes).First(n => n.Text == "Flour");
+                TreeNode sugar = Nodes(tree.Nodes).First(n => n.Text == "Sugar");
+
+                tree.SelectedNode = sugar.Nodes[0];
+                Ui.Click(Part<CheckBox>(form, "checkBoxIgnore"));
+                Assert.Equal(20, ((ContentItemRecord)sugar.Nodes[0].Tag).checkList.Count);
+                tree.SelectedNode = flour.Nodes[0];
+                Assert.False(Part<CheckBox>(form, "checkBoxIgnore").Checked);
+                Ui.Click(Part<CheckBox>(form, "checkBoxCurrentlyDoing"));
+                Assert.Equal(38, ((ContentItemRecord)flour.Nodes[0].Tag).checkList.Count);
+
+                TreeNode flour3d = flour.NextNode.Nodes[3];
+                tree.SelectedNode = flour3d;
+                Part<TextBox>(form, "textBoxComments").Text = "Flour rules";
+                string flour3dId = ((ContentItemRecord)flour3d.Tag).id;
+                Assert.Equal(new[] { flour3dId }, GuidanceManager.Instance.GetResponseItems().Where(r => r.comment == "Flour rules").Select(r => r.id));
             }
         }
 
@@ -191,7 +225,19 @@ namespace PlanBuilder.Tests
                 Edit(form, "3m.", "editQuestionToolStripMenuItem", "textBoxQuestion", "What happens next?", "OK");
                 Assert.Equal("What happens next?", Record("3m").measureStatement);
 
-                Edit(form, "Rye", "deleteSubHeaderToolStripMenuItem", null, null, "OK");
+                Edit(form, "3m.", "duplicateQuestionToolStripMenuItem", null, null, "OK");
+                Assert.Equal(2, GuidanceManager.Instance.GetResponseItems().Count(r => r.measureStatement == "What happens next?"));
+
+                Edit(form, "2c.", "deleteQuestionToolStripMenuItem", null, null, "OK");
+                Edit(form, "Rye", "addQuestionToolStripMenuItem", "textBoxQuestion", "Is it organic?", "OK");
+                Assert.Equal(new[] { "Is it organic?" }, headings[2].items[1].items[0].items.Select(c => c.measureStatement));
+
+                Select(form, "Rye");
+                Ui.Answer(f =>
+                {
+                    Assert.DoesNotContain(Ui.All(f).OfType<CheckBox>(), c => c.Visible);
+                    Ui.Click(f, "OK");
+                }, () => Part<ToolStripMenuItem>(form, "deleteSubHeaderToolStripMenuItem").PerformClick());
                 Assert.Equal(new[] { "Add Ingredient" }, headings[2].items.Select(s => s.label));
 
                 Edit(form, "Zenith", "deleteHeaderToolStripMenuItem", null, null, "OK");

@@ -469,6 +469,7 @@ namespace PlanBuilder.Controls
             this.cb1DataGridViewCheckBoxColumn.HeaderText = "Yes";
             this.cb1DataGridViewCheckBoxColumn.Name = "cb1DataGridViewCheckBoxColumn";
             this.cb1DataGridViewCheckBoxColumn.Width = 50;
+            this.cb1DataGridViewCheckBoxColumn.ReadOnly = true;
             // 
             // cb2DataGridViewCheckBoxColumn
             // 
@@ -476,6 +477,7 @@ namespace PlanBuilder.Controls
             this.cb2DataGridViewCheckBoxColumn.HeaderText = "No";
             this.cb2DataGridViewCheckBoxColumn.Name = "cb2DataGridViewCheckBoxColumn";
             this.cb2DataGridViewCheckBoxColumn.Width = 50;
+            this.cb2DataGridViewCheckBoxColumn.ReadOnly = true;
             // 
             // contentDataGridViewTextBoxColumn
             // 

@@ -643,7 +643,7 @@ namespace PlanBuilder.Controls
 
             if (treeViewMain.SelectedNode.Text.Substring(0, 2) == "2c" && checkBoxIgnore.Checked == true)
             {
-                this.AddCheckBoxes(false);
+                this.AddCheckBoxes(true);
                 Node_MoveNextItem(maxNodeIndex, 2);
             }
 
@@ -986,7 +986,7 @@ namespace PlanBuilder.Controls
         {
             ContentItemRecord record = contentItemRecordBindingSource.Current as ContentItemRecord;
             if (record != null)
-                record.comment = record.sampleContent;
+                textBoxComments.Text = record.sampleContent;
         }
 
         /// <summary>
@@ -996,7 +996,7 @@ namespace PlanBuilder.Controls
         {
             ContentItemRecord record = contentItemRecordBindingSource.Current as ContentItemRecord;
             if (record != null)
-                record.comment = string.IsNullOrEmpty(record.comment) ? record.sampleContent : record.comment + Environment.NewLine + record.sampleContent;
+                textBoxComments.Text = string.IsNullOrEmpty(record.comment) ? record.sampleContent : record.comment + Environment.NewLine + record.sampleContent;
         }
 
         private void addSubHeaderToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1004,9 +1004,29 @@ namespace PlanBuilder.Controls
             this.EditResponseSubHeader(EditAction.AddBelow);
         }
 
+        /// <summary>
+        /// Adds a question under the selected ingredient, whose own question was deleted.
+        /// </summary>
         private void addQuestionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.EditResponseQuestion(EditAction.AddBelow);
+            SubHeadingXML subHeading = treeViewMain.SelectedNode == null ? null : treeViewMain.SelectedNode.Tag as SubHeadingXML;
+            if (subHeading == null)
+                return;
+            EditGuidanceContentForm form = new EditGuidanceContentForm();
+            form.StartPosition = FormStartPosition.CenterParent;
+            form.Text = "Add Question";
+            form.LabelHeading = subHeading.label;
+            form.LabelQuestion = "Add Question 2c";
+            if (form.ShowDialog(this) == DialogResult.Cancel)
+                return;
+            ContentItemXML item = GuidanceManager.Instance.CreateResponseContentItem("2c", form.TextBoxQuestionText, form.TextBoxDescriptionText, form.TextBoxSamplePlanContentText, subHeading.id);
+
+            Point treeScrollPos = GetTreeViewScrollPos(treeViewMain);
+            LoadTreeNodes(true);
+            List<ContentItemRecord> list = GuidanceManager.Instance.GetResponseItems();
+            contentItemRecordBindingSource.DataSource = list;
+            contentItemRecordBindingSource.Position = list.FindIndex(0, x => x.id == item.id);
+            SetTreeViewScrollPos(treeViewMain, treeScrollPos);
         }
 
 
@@ -1257,10 +1277,12 @@ namespace PlanBuilder.Controls
                 switch (action)
                 {
                     case EditAction.AddAbove:
+                        item = GuidanceManager.Instance.CreateResponseContentItem(record.itemNumberLabel, origText, descriptionText, samplePlanContent, record.id, true);
                         positionId = item.id;
                         break;
                     case EditAction.AddBelow:
                     case EditAction.Duplicate:
+                        item = GuidanceManager.Instance.CreateResponseContentItem(record.itemNumberLabel, origText, descriptionText, samplePlanContent, record.id, false);
                         positionId = item.id;
                         break;
                     case EditAction.Edit:
@@ -2095,11 +2117,10 @@ namespace PlanBuilder.Controls
                     
                     if (recordList != null && record != null)
                     {
-                        // Position follows the record with the same itemNumberLabel, so labels
-                        // must be unique in the list. If none matches, FindIndex returns -1 and
-                        // that index is then used to read the list.
+                        // Position follows the record with the same id. If none matches, FindIndex
+                        // returns -1 and that index is then used to read the list.
                         contentItemRecordBindingSource.Position = recordList.FindIndex(
-                            0, (i) => i.itemNumberLabel == record.itemNumberLabel);
+                            0, (i) => i.id == record.id);
 
                         // measureFormattedStatement must be at least two characters long here, or
                         // Substring throws. Position 0 is excluded from this check.
@@ -2814,7 +2835,7 @@ namespace PlanBuilder.Controls
             // dataGridViewSupplier_SupInfo.
             if (CheckList.Count == 38)
             {
-                // Greyed rows get a read-only second cell, which dataGridView1_CellPainting then
+                // Greyed rows get a grey second cell, which dataGridView1_CellPainting then
                 // paints as a blank filled rectangle instead of a checkbox.
                 for (Int32 i = 0; i < CheckList.Count; i++)          //colour grey
                     if (new Int32[] { 0, 2, 3, 4, 5, 7, 8, 9, 10, 12, 14, 15, 16, 17, 19, 21, 22, 23, 24 }.Contains(i))
@@ -3375,7 +3396,7 @@ namespace PlanBuilder.Controls
 
         }
         /// <summary>
-        /// In the second column, read-only cells are filled with their back colour and the default
+        /// In the second column, grey cells are filled with their back colour and the default
         /// paint is skipped, so the greyed rows show no checkbox at all.
         /// </summary>
         private void dataGridView1_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
@@ -3383,7 +3404,7 @@ namespace PlanBuilder.Controls
             if (dataGridViewSupplier.Columns[1].Index == e.ColumnIndex && e.RowIndex >= 0)
             {
 
-                if (dataGridViewSupplier[e.ColumnIndex, e.RowIndex].ReadOnly)
+                if (dataGridViewSupplier[e.ColumnIndex, e.RowIndex].Style.BackColor == System.Drawing.Color.LightGray)
                 {
                     using (Brush gridBrush = new SolidBrush(e.CellStyle.BackColor))
                     {

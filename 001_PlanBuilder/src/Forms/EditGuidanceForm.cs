@@ -54,10 +54,14 @@ namespace PlanBuilder.Forms
             return textBox;
         }
 
-        protected void AddWarning()
+        /// <summary>
+        /// Adds the delete warning, with its confirming box only for a form whose caller reads it.
+        /// </summary>
+        protected void AddWarning(bool confirm)
         {
             this.tableLayoutPanelMain.Controls.Add(this.labelWarning);
-            this.tableLayoutPanelMain.Controls.Add(this.checkBoxWarning);
+            if (confirm)
+                this.tableLayoutPanelMain.Controls.Add(this.checkBoxWarning);
         }
 
         public bool LabelWarningVisible

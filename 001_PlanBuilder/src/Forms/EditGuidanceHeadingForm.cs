@@ -19,7 +19,7 @@ namespace PlanBuilder.Forms
             this.labelComment = (Label)this.textBoxComment.Tag;
             this.labelComment.Visible = false;
             this.textBoxComment.Visible = false;
-            AddWarning();
+            AddWarning(true);
         }
 
         public string LabelHeader

@@ -19,7 +19,7 @@ namespace PlanBuilder.Forms
             this.textBoxSubHeader = AddTextBox("Name:", 1);
             this.textBoxDescription = AddTextBox("Description:", 3);
             this.textBoxExplanation = AddTextBox("Explanation:", 3);
-            AddWarning();
+            AddWarning(false);
         }
 
         public string LabelHeading
