@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PlanBuilder.Controls;
 using PlanBuilder.Forms;
@@ -132,20 +134,71 @@ namespace PlanBuilder.Tests
                 AddHazard(form, "Biological", "Salmonella");
                 HeadingXML1 step = GuidanceManager.Instance.Response.items1.Single(h => h.label == "Milk: Step01: Receiving");
                 Assert.Equal("Salmonella", step.CheckList.Single().HazardName);
+                AddHazard(form, "Biological", "Listeria");
+                AddHazard(form, "Biological", "Norovirus");
+                DataGridView grid = Part<DataGridView>(form, "dataGridView1");
+                Rectangle cell = grid.GetCellDisplayRectangle(1, grid.Rows.Cast<DataGridViewRow>().Single(r => ((HACheckListXML1)r.DataBoundItem).HazardName == "Norovirus").Index, false);
+                foreach (string mouse in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(mouse, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0) });
+                Answering(() => Part<Button>(form, "buttonDeleteNumber").PerformClick());
+                Assert.Equal(new[] { "Salmonella", "Listeria" }, step.CheckList.Select(c => c.HazardName));
+                int entryHeight = Part<FlowLayoutPanel>(form, "flowLayoutPanel2").Height;
 
                 step.CheckList[0].cb2aY = true;
                 step.CheckList[0].HazardComment = "Raw milk";
+                step.CheckList[1].cb2aN = true;
+                step.CheckList[1].HazardComment = "Killed later";
+                Select(form, "2a.");
+                Assert.True(grid.Visible);
+                Select(form, "1a.");
+                Assert.Equal(entryHeight, Part<FlowLayoutPanel>(form, "flowLayoutPanel2").Height);
                 List<string> said = Answering(() =>
                 {
                     Select(form, "2b.");
-                    Part<DataGridView>(form, "dataGridView1").CurrentCell = Part<DataGridView>(form, "dataGridView1").Rows[0].Cells[0];
+                    grid.CurrentCell = grid.Rows[0].Cells[0];
                 });
                 Assert.Empty(said);
+                Assert.True(grid.Visible);
+                int yes = grid.Rows.Cast<DataGridViewRow>().Single(r => ((HACheckListXML1)r.DataBoundItem).cb2aY).Index;
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 1 - yes) });
+                Assert.False(grid.Rows[yes].Cells["PreventiveControlComment"].ReadOnly);
+                Assert.True(grid.Rows[1 - yes].Cells["PreventiveControlComment"].ReadOnly);
+                grid.CurrentCell = grid.Rows[yes].Cells[0];
                 Part<ComboBox>(form, "comboBox1").SelectedItem = "Process PC";
                 Answering(() => Part<Button>(form, "buttonAddNumber").PerformClick());
-                Assert.Equal("Process PC", step.CheckList.Single().PreventiveControlName);
-                step.CheckList[0].cb2dY = true;
+                HACheckListXML1 salmonella = step.CheckList.Single(c => c.HazardName == "Salmonella");
+                Assert.Equal("Process PC", salmonella.PreventiveControlName);
+                salmonella.cb2dY = true;
                 Assert.Equal("Milk: Step01: Receiving", GuidanceManager.Instance.CreateListHazardByIDs("Process PC").Single()[0]);
+            }
+        }
+
+        [Fact]
+        public void NoToEveryCategoryKeepsTheStepAndTheTreePosition()
+        {
+            using (MainForm form = Start())
+            {
+                for (int i = 1; i <= 6; i++)
+                    AddStep(form, "Milk: Step0" + i + ": Step " + i);
+                TreeView tree = Part<TreeView>(form, "treeViewMain");
+                TreeNode answered = Select(form, "Milk: Step04").Nodes[0].Nodes[0];
+                tree.SelectedNode = answered;
+                TreeViewScroll.SetScrollPos(tree.Handle, 1, 12, true);
+                int top = TreeViewScroll.GetScrollPos((int)tree.Handle, 1);
+                Assert.NotEqual(0, top);
+                var said = Answering(() =>
+                {
+                    Ui.Click(Part<CheckBox>(form, "checkBox2"));
+                    Ui.Click(Part<CheckBox>(form, "checkBox4"));
+                    Ui.Click(Part<CheckBox>(form, "checkBox6"));
+                });
+                Application.DoEvents();
+                Assert.Empty(said);
+                Assert.Equal(new[] { "Identifying known or reasonably foreseeable hazards" }, GuidanceManager.Instance.Response.items1.Single(h => h.label.StartsWith("Milk: Step04")).items.Select(x => x.label));
+                ContentItemRecord1 current = (ContentItemRecord1)Ui.Field<BindingSource>(Ui.Field<HazardAnalysis>(form, "hazardAnalysis"), "contentItemRecordBindingSource").Current;
+                Assert.Equal(new[] { "Milk: Step04: Step 4", "1a" }, new[] { current.headingLabel, current.itemNumberLabel });
+                Assert.Same(current, tree.SelectedNode.Tag);
+                Assert.Equal(top, TreeViewScroll.GetScrollPos((int)tree.Handle, 1));
             }
         }
 

@@ -133,7 +133,8 @@ namespace PlanBuilder.Controls
             this.tableLayoutPanelSectionDescription.Controls.Add(this.labelWhyStatement, 0, 4);
             this.tableLayoutPanelSectionDescription.Controls.Add(this.tableLayoutPanel1, 0, 5);
             this.tableLayoutPanelSectionDescription.Controls.Add(this.label8, 0, 6);
-            this.tableLayoutPanelSectionDescription.Controls.Add(this.tableLayoutPanelCheckBoxes, 0, 7);
+            this.groupBox1.Controls.Add(this.tableLayoutPanelCheckBoxes);
+            this.tableLayoutPanelSectionDescription.Controls.Add(this.groupBox1, 0, 7);
             this.tableLayoutPanelSectionDescription.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanelSectionDescription.Name = "tableLayoutPanelSectionDescription";
             this.tableLayoutPanelSectionDescription.RowCount = 8;
@@ -215,8 +216,8 @@ namespace PlanBuilder.Controls
             // buttonApplySampleContent
             // 
             this.buttonApplySampleContent.Name = "buttonApplySampleContent";
-            this.buttonApplySampleContent.Size = new System.Drawing.Size(150, 28);
-            this.buttonApplySampleContent.Text = "Apply Sample Content";
+            this.buttonApplySampleContent.Size = new System.Drawing.Size(32, 28);
+            this.buttonApplySampleContent.Text = "-";
             this.buttonApplySampleContent.UseVisualStyleBackColor = true;
             this.buttonApplySampleContent.Click += new System.EventHandler(this.buttonApplySampleContent_Click);
             // 
@@ -242,6 +243,7 @@ namespace PlanBuilder.Controls
             this.tableLayoutPanelCheckBoxes.Controls.Add(this.tableLayoutPanelBH, 0, 0);
             this.tableLayoutPanelCheckBoxes.Controls.Add(this.tableLayoutPanelCH, 0, 1);
             this.tableLayoutPanelCheckBoxes.Controls.Add(this.tableLayoutPanelPH, 0, 2);
+            this.tableLayoutPanelCheckBoxes.Location = new System.Drawing.Point(3, 18);
             this.tableLayoutPanelCheckBoxes.Name = "tableLayoutPanelCheckBoxes";
             this.tableLayoutPanelCheckBoxes.RowCount = 3;
             // 
@@ -382,7 +384,7 @@ namespace PlanBuilder.Controls
             this.tableLayoutPanelRightSide.AutoSize = true;
             this.tableLayoutPanelRightSide.ColumnCount = 1;
             this.tableLayoutPanelRightSide.Controls.Add(this.groupBox2, 0, 0);
-            this.tableLayoutPanelRightSide.Controls.Add(this.groupBox1, 0, 1);
+            this.tableLayoutPanelRightSide.Controls.Add(this.dataGridView1, 0, 1);
             this.tableLayoutPanelRightSide.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanelRightSide.Name = "tableLayoutPanelRightSide";
             this.tableLayoutPanelRightSide.RowCount = 2;
@@ -401,13 +403,14 @@ namespace PlanBuilder.Controls
             // flowLayoutPanel2
             // 
             this.flowLayoutPanel2.AutoSize = true;
+            this.flowLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.flowLayoutPanel2.Controls.Add(this.labelHazard);
             this.flowLayoutPanel2.Controls.Add(this.comboBox1);
             this.flowLayoutPanel2.Controls.Add(this.labelName);
             this.flowLayoutPanel2.Controls.Add(this.textBox1);
             this.flowLayoutPanel2.Controls.Add(this.buttonAddNumber);
             this.flowLayoutPanel2.Controls.Add(this.buttonDeleteNumber);
-            this.flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanel2.Location = new System.Drawing.Point(3, 18);
             this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.flowLayoutPanel2.WrapContents = false;
             this.flowLayoutPanel2.Name = "flowLayoutPanel2";
@@ -457,8 +460,8 @@ namespace PlanBuilder.Controls
             // 
             // groupBox1
             // 
-            this.groupBox1.Controls.Add(this.dataGridView1);
-            this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox1.AutoSize = true;
+            this.groupBox1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.groupBox1.Name = "groupBox1";
             // 
             // dataGridView1
@@ -480,6 +483,7 @@ namespace PlanBuilder.Controls
             this.dataGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.RowHeadersVisible = false;
+            this.dataGridView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView1.Visible = false;
             this.dataGridView1.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellClick);
             this.dataGridView1.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellContentClick);

@@ -1508,7 +1508,7 @@ For more information and resources on the types of preventive controls a facilit
                                 // and restored afterwards.
                                 Point oldscrollpos = GetTreeViewScrollPos(treeViewMain);
 
-                                LoadTreeViewNodes(true, "0");
+                                LoadTreeViewNodes(true, answerRecord.id);
 
                                 contentItemRecordBindingSource.DataSource = GuidanceManager.Instance.GetResponseItems3();
                                 List<ContentItemRecord1> itemsRecord = GuidanceManager.Instance.GetResponseItems3();
@@ -1516,9 +1516,8 @@ For more information and resources on the types of preventive controls a facilit
                                 if (treeViewMain.SelectedNode == null)
                                     treeViewMain.SelectedNode = treeViewMain.Nodes[0].Nodes[1].LastNode.LastNode;
 
-                                // FindIndex returns -1 when no 2c item exists, and the binding
-                                // source then gets position -1.
-                                contentItemRecordBindingSource.Position = itemsRecord.FindIndex(0, x => x.measureStatement == "For each preventive control identified, will the preventive control be applied at this step?");
+                                // The answered 1a stays the current item.
+                                contentItemRecordBindingSource.Position = itemsRecord.FindIndex(0, x => x.id == answerRecord.id);
 
                                 SetTreeViewScrollPos(treeViewMain, oldscrollpos);
                             }
@@ -2019,6 +2018,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             }
             else
             {
+                var scrollpos = GetTreeViewScrollPos(treeViewMain);
                 // Each imported process name either updates the existing heading with the same
                 // value or adds a new product heading.
                 foreach (var item in keyValuePairs)
@@ -2073,7 +2073,6 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 }
                 // The tree is rebuilt after the deletions, and the bold and collapse formatting is
                 // applied again because LoadTreeViewNodes rebuilds the nodes.
-                var scrollpos = GetTreeViewScrollPos(treeViewMain);
                 LoadTreeViewNodes(true, "0");
 
                 for (int j = 1; j <= treeViewMain.Nodes[0].Nodes.Count - 1; j++)
@@ -2573,17 +2572,17 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
 
             foreach (DataGridViewRow row in dataGridView1.Rows)
             {
-                // The checked state of column 2 of the clicked row decides the locking of every
-                // row, not each row's own value; a null cell in that column throws on the cast.
-                if (!(bool)dataGridView1.Rows[e.RowIndex].Cells[2].Value)
+                // Each row is locked by its own column 2; a null cell in that column throws on the
+                // cast.
+                if (!(bool)row.Cells[2].Value)
                 {
                     row.Cells["PreventiveControlComment"].ReadOnly = true;
                     if (treeViewMain.SelectedNode.Text.Substring(0, 2) == "2a")
                     {
-                        // In section "2a" clearing column 2 also clears the preventive control
-                        // values in columns 5 and 6 of the clicked row.
-                        dataGridView1.Rows[e.RowIndex].Cells[5].Value = null;
-                        dataGridView1.Rows[e.RowIndex].Cells[6].Value = null;
+                        // In section "2a" clearing column 2 also clears the row's preventive
+                        // control values in columns 5 and 6.
+                        row.Cells[5].Value = null;
+                        row.Cells[6].Value = null;
                     }
                     if (treeViewMain.SelectedNode.Text.Substring(0, 2) == "2c")
                     {
@@ -2598,7 +2597,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                     row.Cells["cb2aY"].ReadOnly = true;
                     row.Cells["cb2aN"].ReadOnly = true;
 
-                    if (!(bool)dataGridView1.Rows[e.RowIndex].Cells[2].Value)
+                    if (!(bool)row.Cells[2].Value)
                     {
                         row.Cells["PreventiveControlComment"].ReadOnly = true;
                     }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -7,7 +9,8 @@ namespace PlanBuilder.Controls
     /// <summary>
     /// The scroll calls the section trees make. user32's GetScrollPos and SetScrollPos are not
     /// there under Mono: the tree's top visible node stands for its vertical scroll position, and
-    /// the horizontal bar (0) is left alone. SendMessage is user32's.
+    /// the horizontal bar (0) is left alone. SendMessage is user32's. The visible order is walked
+    /// here, since Mono leaves NextVisibleNode and PrevVisibleNode stale inside BeginUpdate.
     /// </summary>
     internal static class TreeViewScroll
     {
@@ -30,11 +33,9 @@ namespace PlanBuilder.Controls
         internal static int GetScrollPos(int hWnd, int nBar)
         {
             TreeView tree = Control.FromHandle((IntPtr)hWnd) as TreeView;
-            int position = 0;
-            if (nBar == 1 && tree != null)
-                for (TreeNode node = tree.TopNode; node != null && node.PrevVisibleNode != null; node = node.PrevVisibleNode)
-                    position++;
-            return position;
+            if (nBar != 1 || tree == null || tree.TopNode == null)
+                return 0;
+            return Math.Max(0, Visible(tree.Nodes).TakeWhile(node => node != tree.TopNode).Count());
         }
 
         internal static int SetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw)
@@ -42,12 +43,24 @@ namespace PlanBuilder.Controls
             TreeView tree = Control.FromHandle(hWnd) as TreeView;
             if (nBar == 1 && tree != null && tree.Nodes.Count > 0)
             {
-                TreeNode node = tree.Nodes[0];
-                for (int i = 0; i < nPos && node.NextVisibleNode != null; i++)
-                    node = node.NextVisibleNode;
-                tree.TopNode = node;
+                TreeNode top = Visible(tree.Nodes).Take(nPos + 1).Last();
+                tree.TopNode = top;
+                // Inside BeginUpdate Mono does not scroll: the top node is set again after it.
+                if (tree.TopNode != top)
+                    tree.BeginInvoke(new Action(() => tree.TopNode = top));
             }
             return nPos;
+        }
+
+        private static IEnumerable<TreeNode> Visible(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                if (node.IsExpanded)
+                    foreach (TreeNode child in Visible(node.Nodes))
+                        yield return child;
+            }
         }
     }
 }
