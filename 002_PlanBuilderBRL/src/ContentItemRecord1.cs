@@ -110,12 +110,13 @@ namespace PlanBuilderBRL
             }
         }
 
+        // A null comment and an empty one are the same: binding a text box writes "" into null.
         public string comments1
         {
             get { return m_ContentItem.comments1; }
             set
             {
-                if (!Equals(m_ContentItem.comments1, value))
+                if ((m_ContentItem.comments1 ?? "") != (value ?? ""))
                 {
                     m_ContentItem.comments1 = value;
                     OnPropertyChanged("comments1");
@@ -128,7 +129,7 @@ namespace PlanBuilderBRL
             get { return m_ContentItem.comments2; }
             set
             {
-                if (!Equals(m_ContentItem.comments2, value))
+                if ((m_ContentItem.comments2 ?? "") != (value ?? ""))
                 {
                     m_ContentItem.comments2 = value;
                     OnPropertyChanged("comments2");
@@ -141,7 +142,7 @@ namespace PlanBuilderBRL
             get { return m_ContentItem.comments3; }
             set
             {
-                if (!Equals(m_ContentItem.comments3, value))
+                if ((m_ContentItem.comments3 ?? "") != (value ?? ""))
                 {
                     m_ContentItem.comments3 = value;
                     OnPropertyChanged("comments3");

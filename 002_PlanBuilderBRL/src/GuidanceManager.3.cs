@@ -806,8 +806,7 @@ namespace PlanBuilderBRL
 
             var rem = ResponseEditorManager.Instance;            
             this.CreateResponse3ByIDs();
-            // This sets Response3Updated, not ResponseUpdated, unlike the other methods here.
-            Response3Updated = true;
+            ResponseUpdated = true;
 
             m_ResponseItems3 = null;
 

@@ -772,6 +772,8 @@ namespace PlanBuilderBRL
         {
             string planFileDir = Path.GetDirectoryName(planFilename);
             string planDir = Path.Combine(planFileDir, Path.GetFileNameWithoutExtension(planFilename));
+            m_PlanDirectory = null;
+            m_PlanDocumentsDirectory = null;
 
             if (Directory.Exists(planDir))
             {
@@ -813,15 +815,15 @@ namespace PlanBuilderBRL
 
         public void UpdateRecentFileList(string filename)
         {
-            Stack<string> files = new Stack<string>();
+            List<string> files = new List<string>();
 
             foreach (string i in Config.recentFiles)
             {
                 if (i != filename && files.Count < 6)
-                    files.Push(i);
+                    files.Add(i);
             }
 
-            files.Push(filename);
+            files.Insert(0, filename);
 
             Config.recentFiles = files.ToList();
 

@@ -15,7 +15,7 @@ namespace PlanBuilder.Tests
 {
     public class HazardAnalysisTests
     {
-        static MainForm Start()
+        internal static MainForm Start()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             MainForm form = new MainForm();
@@ -25,7 +25,7 @@ namespace PlanBuilder.Tests
             return form;
         }
 
-        static T Part<T>(MainForm form, string name)
+        internal static T Part<T>(MainForm form, string name)
         {
             return Ui.Field<T>(Ui.Field<HazardAnalysis>(form, "hazardAnalysis"), name);
         }
@@ -40,7 +40,7 @@ namespace PlanBuilder.Tests
             }
         }
 
-        static TreeNode Select(MainForm form, string text)
+        internal static TreeNode Select(MainForm form, string text)
         {
             TreeView tree = Part<TreeView>(form, "treeViewMain");
             TreeNode node = Nodes(tree.Nodes).First(n => n.Text.StartsWith(text));
@@ -51,7 +51,7 @@ namespace PlanBuilder.Tests
         /// <summary>
         /// Runs the action, pressing OK or Yes on every message it shows; returns their texts.
         /// </summary>
-        static List<string> Answering(Action action)
+        internal static List<string> Answering(Action action)
         {
             var said = new List<string>();
             Ui.Answer(f =>
@@ -62,7 +62,7 @@ namespace PlanBuilder.Tests
             return said;
         }
 
-        static List<string> AddStep(MainForm form, string name)
+        internal static List<string> AddStep(MainForm form, string name)
         {
             Select(form, "1. Add each process step");
             Part<TextBox>(form, "textBoxProductName").Text = name;
@@ -74,7 +74,7 @@ namespace PlanBuilder.Tests
             return GuidanceManager.Instance.GetResponseItems3().First(r => r.headingLabel == step && r.itemNumberLabel == label);
         }
 
-        static void AddHazard(MainForm form, string type, string name)
+        internal static void AddHazard(MainForm form, string type, string name)
         {
             Part<ComboBox>(form, "comboBox1").SelectedItem = type;
             Part<TextBox>(form, "textBox1").Text = name;

@@ -55,6 +55,16 @@ namespace PlanBuilder.Tests
                 string copy = Path.Combine(Path.GetDirectoryName(file), "DairyCopy.xml");
                 form.SavePlanTo(copy);
                 Assert.True(Directory.Exists(Path.Combine(Path.GetDirectoryName(file), "DairyCopy", "Documents")));
+                string third = Path.Combine(Path.GetDirectoryName(file), "DairyThird.xml");
+                form.SavePlanTo(third);
+                Assert.Equal(new[] { third, copy, file }, GuidanceManager.Instance.Config.recentFiles.Take(3));
+
+                string moved = Path.Combine(TestSetup.TempDir(), "Moved.xml");
+                File.Copy(file, moved);
+                form.OpenPlan(moved);
+                form.SavePlanTo(moved);
+                Assert.Equal(Path.Combine(Path.GetDirectoryName(moved), "Moved", "Documents"), GuidanceManager.Instance.PlanDocumentsDirectory);
+                Assert.True(Directory.Exists(GuidanceManager.Instance.PlanDocumentsDirectory));
             }
         }
 
@@ -106,6 +116,36 @@ namespace PlanBuilder.Tests
                 Ui.Answer(f => Ui.Click(f, "Continue Editing"), () => Assert.True(form.SavePlan()));
                 Assert.True(string.IsNullOrEmpty(GuidanceManager.Instance.Response.signature.sign));
                 Assert.True(string.IsNullOrEmpty(ResponseXML.LoadFromFile(file).signature.sign));
+            }
+        }
+
+        [Fact]
+        public void LookingAtASignedPlanChangesNothingAndHazardEditsAreChanges()
+        {
+            using (MainForm form = HazardAnalysisTests.Start())
+            {
+                HazardAnalysisTests.AddStep(form, "Milk: Step01: Receiving");
+                HazardAnalysisTests.Select(form, "1a.");
+                foreach (string box in new[] { "checkBox1", "checkBox4", "checkBox6" })
+                    Ui.Click(HazardAnalysisTests.Part<CheckBox>(form, box));
+                HazardAnalysisTests.AddHazard(form, "Biological", "Salmonella");
+                Sign();
+                string file = Path.Combine(TestSetup.TempDir(), "Looked.xml");
+                GuidanceManager.Instance.SaveResponseToFile(file);
+
+                form.OpenPlan(file);
+                foreach (string question in new[] { "1a.", "2a.", "1a." })
+                    HazardAnalysisTests.Select(form, question);
+                Assert.False(GuidanceManager.Instance.ResponseUpdated);
+                Assert.Equal("J. Smith", GuidanceManager.Instance.Response.signature.sign);
+
+                DataGridView grid = HazardAnalysisTests.Part<DataGridView>(form, "dataGridView1");
+                grid.Rows[0].Cells["HazardName"].Value = "Listeria";
+                Assert.True(GuidanceManager.Instance.ResponseUpdated);
+                GuidanceManager.Instance.ResponseUpdated = false;
+                HazardAnalysisTests.Answering(() => HazardAnalysisTests.Part<Button>(form, "buttonDeleteNumber").PerformClick());
+                Assert.Empty(GuidanceManager.Instance.Response.items1[1].CheckList);
+                Assert.True(GuidanceManager.Instance.ResponseUpdated);
             }
         }
 

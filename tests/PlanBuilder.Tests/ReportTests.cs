@@ -45,6 +45,7 @@ namespace PlanBuilder.Tests
             {
                 GuidanceManager gm = GuidanceManager.Instance;
                 gm.GetResponseItems4()[0].comment = "Hair nets worn";
+                gm.GetResponseItems()[0].gap = true;
                 gm.UpdateOptionItem(ConfigXML.PRINT_GMP, true);
                 string text = OpenReport(form, "foodSafetyPlanToolStripMenuItem");
                 Assert.Contains("Report: PlanBuilder.Reports.FoodSafetyPlan.rdlc", text);
@@ -53,6 +54,7 @@ namespace PlanBuilder.Tests
                 Assert.Contains("companyName: Dairy Farm", text);
                 Assert.Contains("comment: Hair nets worn", text);
                 Assert.Contains("Data source DataSetHA", text);
+                Assert.Contains("itemNumberLabel: " + gm.GetResponseItems()[0].measureFormattedStatement, text);
                 Assert.Same(form, ViewManager.Instance.MainForm);
 
                 gm.UpdateOptionItem(ConfigXML.PRINT_REPORT_HEADER, false);

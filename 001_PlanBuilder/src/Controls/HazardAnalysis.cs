@@ -646,6 +646,8 @@ namespace PlanBuilder.Controls
                 {
                     foreach (var item1 in list)
                     {
+                        item1.PropertyChanged -= CheckList_PropertyChanged;
+                        item1.PropertyChanged += CheckList_PropertyChanged;
                         HACheckListBindingSource.Add(item1);
                     }
 

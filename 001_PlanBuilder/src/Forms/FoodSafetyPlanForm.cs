@@ -69,6 +69,7 @@ namespace PlanBuilder.Forms
                 GuidanceManager.Instance.GetVulnerabilitiesForReport();
             List<PSProdSteps> obj = GuidanceManager.Instance.GetProdStep("");
             this.ProductStepsBindingSource.DataSource = obj;
+            this.ActionItemBindingSource.DataSource = GuidanceManager.Instance.GetActionItems();
             // This one binding source feeds both the DataSetHA and DataSetHA2 report datasets, so
             // both show the same rows.
             this.HazardAnalysis.DataSource = GuidanceManager.Instance.GetFilteredResponseItems3hc();
