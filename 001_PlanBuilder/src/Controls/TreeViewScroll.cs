@@ -35,7 +35,7 @@ namespace PlanBuilder.Controls
             TreeView tree = Control.FromHandle((IntPtr)hWnd) as TreeView;
             if (nBar != 1 || tree == null || tree.TopNode == null)
                 return 0;
-            return Math.Max(0, Visible(tree.Nodes).TakeWhile(node => node != tree.TopNode).Count());
+            return Visible(tree.Nodes).TakeWhile(node => node != tree.TopNode).Count();
         }
 
         internal static int SetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw)
