@@ -45,9 +45,9 @@ namespace PlanBuilder
                 string sourceFile = System.IO.Path.Combine(originalAppDir, configfile);
                 string destFile = System.IO.Path.Combine(sourceDir, configfile);
                 // Overwrites any existing copy, so the user's roaming copy is replaced by the
-                // installed file on every start; a missing source file throws here before any
-                // window appears.
-                System.IO.File.Copy(sourceFile, destFile, true);
+                // installed file on every start; without a source file there is nothing to copy.
+                if (File.Exists(sourceFile))
+                    System.IO.File.Copy(sourceFile, destFile, true);
                 
             }
             SplashForm.ShowSplashScreen();

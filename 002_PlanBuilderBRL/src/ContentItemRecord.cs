@@ -562,40 +562,39 @@ namespace PlanBuilderBRL
 
         /// <summary>
         /// Builds a display heading such as "3. Heading\nSubheading" from questionIndex "3". Any
-        /// text from the first "@@@" onward is cut off, and the cut is written back through the
-        /// label setters, so reading this property changes the stored labels and raises
-        /// PropertyChanged.
+        /// text from the first "@@@" onward is cut off for display; the stored labels are left as
+        /// they are.
         /// </summary>
         public string headingFormattedLabel {
             get 
             {
+                string heading = headingLabel;
+                string subHeading = subHeadingLabel;
                 // This branch compares questionIndex and headingLabel with "", so a null value
                 // takes the other path; a null label reaching Contains throws.
                 if (questionIndex != "")
-                    if (headingLabel != "")
+                    if (heading != "")
                     {
-                        if (headingLabel.Contains("@@@"))
-                            headingLabel = headingLabel.Substring(0, headingLabel.IndexOf("@@@"));
-                        if (subHeadingLabel.Contains("@@@"))
-                            subHeadingLabel = subHeadingLabel.Substring(0, subHeadingLabel.IndexOf("@@@"));
-                        // The subheading is trimmed only when the heading is non-empty; with an
-                        // empty heading it is shown as "3. Sub@@@x" without trimming.
-                        return questionIndex + ". " + headingLabel + "\n" + subHeadingLabel;
+                        if (heading.Contains("@@@"))
+                            heading = heading.Substring(0, heading.IndexOf("@@@"));
+                        if (subHeading.Contains("@@@"))
+                            subHeading = subHeading.Substring(0, subHeading.IndexOf("@@@"));
+                        return questionIndex + ". " + heading + "\n" + subHeading;
                     }
                     else
-                        return questionIndex + ". " + subHeadingLabel;
+                        return questionIndex + ". " + (subHeading.Contains("@@@") ? subHeading.Substring(0, subHeading.IndexOf("@@@")) : subHeading);
                 else
                 {
                     // Without an index, the heading and subheading are both trimmed and joined by
                     // a newline, or the subheading is shown alone when the heading is empty.
-                    if (headingLabel.Contains("@@@"))
-                        headingLabel = headingLabel.Substring(0, headingLabel.IndexOf("@@@"));
-                    if (subHeadingLabel.Contains("@@@"))
-                        subHeadingLabel = subHeadingLabel.Substring(0, subHeadingLabel.IndexOf("@@@"));
-                                 if ( headingLabel != "" )
-                    return headingLabel + "\n" + subHeadingLabel;
+                    if (heading.Contains("@@@"))
+                        heading = heading.Substring(0, heading.IndexOf("@@@"));
+                    if (subHeading.Contains("@@@"))
+                        subHeading = subHeading.Substring(0, subHeading.IndexOf("@@@"));
+                                 if ( heading != "" )
+                    return heading + "\n" + subHeading;
                      else 
-                        return subHeadingLabel ;
+                        return subHeading ;
                 }
             }
         }        

@@ -905,18 +905,17 @@ namespace PlanBuilderBRL
         }
 
         /// <summary>
-        /// Stack.ToList returns the last-pushed entry first, so the given filename always ends up
-        /// at the head of the list. Any earlier copy of it is skipped, and at most six other
-        /// entries are kept, for seven in all.
+        /// The given filename goes to the head of the list and the others keep their order. Any
+        /// earlier copy of it is skipped, and at most six other entries are kept, for seven in all.
         /// </summary>
         public void UpdateRecentFileList(string filename)
         {
-            Stack<string> stack = new Stack<string>();
+            List<string> stack = new List<string>();
             foreach (string tmpFilename in Config.recentFiles)
             {
-                if (tmpFilename != filename && stack.Count < 6) stack.Push(tmpFilename);
+                if (tmpFilename != filename && stack.Count < 6) stack.Add(tmpFilename);
             }
-            stack.Push(filename);
+            stack.Insert(0, filename);
             Config.recentFiles = stack.ToList<string>();
             Config.SaveToFile(m_ConfigFileName);
         }

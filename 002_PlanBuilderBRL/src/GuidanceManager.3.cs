@@ -692,14 +692,11 @@ namespace PlanBuilderBRL
 
             m_Response.customGuidance = useGuidanceCustom;
 
-            // These references are taken from the new response before its lists are replaced
-            // further down. productSteps is replaced at 687, so m_ProStep keeps the list that the
-            // ResponseXML constructor created, not the one assigned later.
+            // These references are taken from the new response. m_ProStep is taken once its
+            // productSteps list is replaced further down.
             m_Company = m_Response.company;
 
             m_Signature = m_Response.signature;
-            
-            m_ProStep = m_Response.productSteps;
             
             m_Response.company.ValidateDefaultPhoneNumberDescriptions();
 
@@ -730,6 +727,7 @@ namespace PlanBuilderBRL
             m_Response.items9 = new List <          DALITM.HeadingXML1   >();
             m_Response.vulnerabilities = new List <DALITM.VulnerabilityXML>();
             m_Response.productSteps = new List<     DALITM.PSProdSteps > ();
+            m_ProStep = m_Response.productSteps;
             
             m_Response.responsePlan.ValidateDefaultEmergencyContacts();
 

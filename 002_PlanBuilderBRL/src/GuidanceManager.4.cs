@@ -455,8 +455,8 @@ namespace PlanBuilderBRL
         }
 
         /// <summary>
-        /// Same shape as CreateTreeNodeList1, with records from GetResponseItems5. The guard reads
-        /// Response.items5 and the loop reads Response.items1, so both lists must be non-null.
+        /// Same shape as CreateTreeNodeList1, with records from GetResponseItems5 and the headings
+        /// of Response.items5.
         /// </summary>
         public List<TreeNode> CreateTreeNodeList5()
         {
@@ -467,7 +467,7 @@ namespace PlanBuilderBRL
             if (Response != null && Response.items5 != null)
             {
 
-                foreach (HeadingXML1 heading in Response.items1)
+                foreach (HeadingXML1 heading in Response.items5)
                 {
                     TreeNode rootNode = new TreeNode(heading.label);
                     rootNode.Name = heading.id;

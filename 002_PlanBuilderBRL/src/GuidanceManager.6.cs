@@ -27,7 +27,7 @@ namespace PlanBuilderBRL
             }
             object obj;
             // The id map entry, when present, takes the place of the heading found by iid.
-            if (m_ResponseBy3IDs.TryGetValue(heading.id, out obj))
+            if (heading != null && m_ResponseBy3IDs.TryGetValue(heading.id, out obj))
             {
                 heading = obj as HeadingXML1;
             }
@@ -118,7 +118,7 @@ namespace PlanBuilderBRL
             }
 
             SubHeadingXML1 subheading;
-            if (m_Response != null && m_Response.items != null)
+            if (m_Response != null && m_Response.items6 != null)
             {
                 // The last heading whose label and first subheading label both match is kept.
                 // Every heading in the loop needs at least one item in h.items.
@@ -133,7 +133,7 @@ namespace PlanBuilderBRL
             object obj;
             // The heading found by label is then replaced by the entry stored under its id in the
             // id map, when the map has one.
-            if (m_ResponseBy6IDs.TryGetValue(heading.id, out obj))
+            if (heading != null && m_ResponseBy6IDs.TryGetValue(heading.id, out obj))
             {
                 heading = obj as HeadingXML1;
             }
@@ -186,7 +186,7 @@ namespace PlanBuilderBRL
             }
 
             SubHeadingXML1 subheading;
-            if (m_Response != null && m_Response.items != null)
+            if (m_Response != null && m_Response.items4 != null)
             {
                 foreach (HeadingXML1 h in m_Response.items4)
                 {
@@ -197,7 +197,7 @@ namespace PlanBuilderBRL
                 }
             }
             object obj;
-            if (m_ResponseBy2IDs.TryGetValue(heading.id, out obj))
+            if (heading != null && m_ResponseBy2IDs.TryGetValue(heading.id, out obj))
             {
                 heading = obj as HeadingXML1;
             }
@@ -235,7 +235,7 @@ namespace PlanBuilderBRL
             }
 
             SubHeadingXML1 subheading;
-            if (m_Response != null && m_Response.items != null)
+            if (m_Response != null && m_Response.items5 != null)
             {
                 foreach (HeadingXML1 h in m_Response.items5)
                 {
@@ -246,7 +246,7 @@ namespace PlanBuilderBRL
                 }
             }
             object obj;
-            if (m_ResponseBy5IDs.TryGetValue(heading.id, out obj))
+            if (heading != null && m_ResponseBy5IDs.TryGetValue(heading.id, out obj))
             {
                 heading = obj as HeadingXML1;
             }

@@ -709,15 +709,15 @@ namespace PlanBuilderBRL
                 {
                     vuln.ProductName = "";
                 }
-                if (String.IsNullOrEmpty(vuln.ProductName))
+                if (String.IsNullOrEmpty(vuln.StepNumber))
                 {
-                    vuln.ProductName = string.Format("{0}", counter);
+                    vuln.StepNumber = string.Format("{0}", counter);
                     counter++;
                 }
             }
 
-            // Sorted by product name, then numerically by step number. A null step number converts
-            // to 0. Non-numeric text makes Convert.ToInt32 throw once the query is enumerated.
+            // Sorted by product name, then numerically by step number. Non-numeric text makes
+            // Convert.ToInt32 throw once the query is enumerated.
             var vulnerabilities = from v in list                                 
                                   orderby v.ProductName, Convert.ToInt32(v.StepNumber) 
                                   select v;

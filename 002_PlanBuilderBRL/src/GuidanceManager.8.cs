@@ -240,8 +240,6 @@ namespace PlanBuilderBRL
 
             m_Response.responsePlan.ValidateDefaultEmergencyContacts();
 
-            ClearAllVulnerabilityAssociations();
-
             m_ResponseFileName = filename;
 
             if (m_ResponseItems != null)
@@ -274,6 +272,9 @@ namespace PlanBuilderBRL
             if (m_ResponseItems9 != null)
                 m_ResponseItems9.Clear();
             m_ResponseItems9 = null;
+
+            // Run once the cached items are gone, so it reads the items of the plan just loaded.
+            ClearAllVulnerabilityAssociations();
 
             UpdateRecentFileList(filename);
 

@@ -46,6 +46,8 @@ namespace PlanBuilderBRL
          this.m_IsSorted = true;
          this.m_SortProperty = property;
          this.m_SortDirection = direction;
+         // A bound grid shows the new order only once it is told the list was reset.
+         this.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
       }
 
       protected override void RemoveSortCore()

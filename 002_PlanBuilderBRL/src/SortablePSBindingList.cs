@@ -72,6 +72,7 @@ namespace PlanBuilderBRL
          this.m_IsSorted = true;
          this.m_SortProperty = property;
          this.m_SortDirection = direction;
+         this.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
       }
     }
 }

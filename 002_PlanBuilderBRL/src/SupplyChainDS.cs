@@ -680,9 +680,6 @@ namespace PlanBuilderBRL
                 if (questionIndex != "")
                     if (headingLabel != "")
                     {
-                        // Only in this branch is subHeadingLabel trimmed when headingLabel is
-                        // empty; the else path below returns subHeadingLabel with any "@@@" tail
-                        // left in place.
                         if (headingLabel.Contains("@@@"))
                             headingLabel = headingLabel.Substring(0, headingLabel.IndexOf("@@@"));
                         if (subHeadingLabel.Contains("@@@"))
@@ -690,7 +687,7 @@ namespace PlanBuilderBRL
                         return questionIndex + ". " + headingLabel + ": " + subHeadingLabel;
                     }
                     else
-                        return questionIndex + ". " + subHeadingLabel;
+                        return questionIndex + ". " + (subHeadingLabel.Contains("@@@") ? subHeadingLabel.Substring(0, subHeadingLabel.IndexOf("@@@")) : subHeadingLabel);
                 else
                 {
                     // No index: trim both labels first and then choose the form. A null

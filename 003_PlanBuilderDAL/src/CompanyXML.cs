@@ -75,7 +75,7 @@ namespace PlanBuilderDAL {
             {
                 facilityIdentifierNumbers.Add( new FacilityIdentifierNumberXML()
                 {
-                    description = Resources.FacilityIdentifierNumberDescription,
+                    description = Resources.LocalFDADistrictOfficeText,
                     number = ""
                 }
                 );

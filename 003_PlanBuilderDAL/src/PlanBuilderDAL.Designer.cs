@@ -581,6 +581,8 @@ namespace PlanBuilderDAL
         public static bool operator ==(AssessmentHeaderContent x, AssessmentHeaderContent y)
         {
             bool result = true;
+            if ((object)x == null || (object)y == null)
+                return (object)x == (object)y;
 
             if (String.Compare(x.Description, y.Description) == 0 && String.Compare(x.Paragraph, y.Paragraph) == 0)
             {
@@ -594,6 +596,8 @@ namespace PlanBuilderDAL
                 {
                     AssessmentSubHeaderContent xPair = item.Value;
                     int index = item.Key;
+                    if (!y.SubHeader.ContainsKey(index))
+                        return false;
                     AssessmentSubHeaderContent yPair = y.SubHeader[index];
 
                     if (xPair != yPair)
@@ -635,6 +639,8 @@ namespace PlanBuilderDAL
         public static bool operator ==(AssessmentQuestionContent x, AssessmentQuestionContent y)
         {
             bool result = false;
+            if ((object)x == null || (object)y == null)
+                return (object)x == (object)y;
 
             if (String.Compare(x.Description, y.Description) == 0 && String.Compare(x.Paragraph, y.Paragraph) == 0)
             {
@@ -667,6 +673,8 @@ namespace PlanBuilderDAL
         public static bool operator ==(AssessmentSubHeaderContent x, AssessmentSubHeaderContent y)
         {
             bool result = true;
+            if ((object)x == null || (object)y == null)
+                return (object)x == (object)y;
 
             if (String.Compare(x.Description, y.Description) == 0 && String.Compare(x.Paragraph, y.Paragraph) == 0)
             {
@@ -680,6 +688,8 @@ namespace PlanBuilderDAL
                 {
                     AssessmentQuestionContent xPair = item.Value;
                     int index = item.Key;
+                    if (!y.Question.ContainsKey(index))
+                        return false;
                     AssessmentQuestionContent yPair = y.Question[index];
 
                     if (xPair != yPair)

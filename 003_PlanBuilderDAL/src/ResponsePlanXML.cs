@@ -101,14 +101,14 @@ namespace PlanBuilderDAL
 
             if (
                 this.emergencyContacts.FirstOrDefault(i => 
-                    i.contactName == Properties.Resources.FDADistrictOffice) 
+                    i.contactName == Properties.Resources.FDADistrictOfficeText) 
                 == null)
             {
                 this.emergencyContacts.Add(
                     new ContactXML
                         {
-                            contactName = Properties.Resources.FDADistrictOffice, 
-                            contactPhone = Properties.Resources.FDADistrictOfficeText
+                            contactName = Properties.Resources.FDADistrictOfficeText, 
+                            contactPhone = Properties.Resources.FDADistrictOffice
                         });
             }            
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using PlanBuilderBRL;
@@ -22,6 +23,7 @@ namespace PlanBuilder.Tests
             Assert.Equal("Hazard Analysis", gm.GetResponseItems3()[0].headingLabel);
             Assert.Equal("manual", gm.GetHazardAnalysisCheck());
             Assert.Equal(6, gm.Response.responsePlan.emergencyContacts.Count);
+            Assert.Equal(gm.Response.items5.Select(h => h.label), gm.CreateTreeNodeList5().Select(n => n.Text));
         }
 
         [Fact]
@@ -65,6 +67,12 @@ namespace PlanBuilder.Tests
             HeadingXML acme = AddSupplier(gm, "Acme", approved, "2", "2b");
             Assert.True(gm.DuplicateSupplierName("ACME"));
             Assert.False(gm.DuplicateSupplierName("Zenith"));
+            ContentItemRecord addIngredient = gm.GetResponseItems().Single(r => r.headingLabel == "Acme@@@");
+            int changes = 0;
+            addIngredient.PropertyChanged += (s, e) => changes++;
+            Assert.Equal("2. Acme\nAdd Ingredient", addIngredient.headingFormattedLabel);
+            Assert.Equal("Acme@@@", addIngredient.headingLabel);
+            Assert.Equal(0, changes);
 
             SubHeadingXML ingredient = gm.CreateResponseSubHeading("", "Flour", "", "", acme.items[0].id);
             gm.CreateResponseContentItem("2c", "Is the supplier a qualified facility?", "", "", ingredient.id);
@@ -204,6 +212,39 @@ namespace PlanBuilder.Tests
             Assert.Equal("p1", gm.GetProcessNameList()["Salsa: Step 03: Wash"]);
             Assert.Equal("p2", gm.GetProcessNameList()["Bread: Step 12: Bake"]);
             Assert.Single(gm.GetDocuments());
+
+            gm.ProStep.Add(new PSProdSteps { iid = "p3", ProductName = "", StepName = "Cool" });
+            Assert.Equal(3, gm.Response.productSteps.Count);
+            PSProdSteps cool = gm.GetSortablePS().Single(p => p.iid == "p3");
+            Assert.Equal(new[] { "", "1" }, new[] { cool.ProductName, cool.StepNumber });
+            foreach (BindingList<PSProdSteps> list in new BindingList<PSProdSteps>[] { gm.GetSortablePS(), new SortableBindingList<PSProdSteps>() })
+            {
+                var changes = new List<ListChangedType>();
+                list.ListChanged += (s, e) => changes.Add(e.ListChangedType);
+                ((IBindingList)list).ApplySort(TypeDescriptor.GetProperties(typeof(PSProdSteps))["StepName"], ListSortDirection.Ascending);
+                Assert.Equal(ListChangedType.Reset, Assert.Single(changes));
+            }
+
+            SubHeadingXML strategies = gm.CreateResponseSubHeading("11", "Mitigation strategies", "", "", gm.Response.items[0].items[0].id);
+            ContentItemXML linked = gm.CreateResponseContentItem("11a", "Lock the tanks", "", "", strategies.id);
+            gm.GetResponseItems().Single(r => r.id == linked.id).fromVulnerability = true;
+            string file = Path.Combine(TestSetup.TempDir(), "Linked.xml");
+            gm.SaveResponseToFile(file);
+            gm.CreateNewResponse(false);
+            Assert.NotEmpty(gm.GetResponseItems());
+            gm.LoadResponseFromFile(file);
+            Assert.DoesNotContain(gm.GetResponseItems(), r => r.fromVulnerability);
+        }
+
+        [Fact]
+        public void LookingUpAHeadingThatIsNotThereGivesNull()
+        {
+            GuidanceManager gm = TestSetup.NewPlan();
+            Assert.Null(gm.FindHeading3hp("no such step"));
+            var finds = new Func<string, HeadingXML1>[] { gm.FindHeading6a, gm.FindHeading2a, gm.FindHeading5a };
+            Assert.All(finds, find => Assert.Null(find("Milk: Step 1: Receiving: Chemical: Lead")));
+            gm.Response.items4 = gm.Response.items5 = gm.Response.items6 = null;
+            Assert.All(finds, find => Assert.Null(find("Milk: Step 1: Receiving: Chemical: Lead")));
         }
 
         [Fact]

@@ -117,6 +117,49 @@ namespace PlanBuilder.Tests
                 Ui.Click(Part<CheckBox>(form, "checkBox1"));
                 Assert.False(answer.checkBox1);
                 Assert.Equal("", answer.comments1);
+
+                Select(form, "Identifying known");
+                Answering(() =>
+                {
+                    foreach (string box in new[] { "checkBox1", "checkBox3", "checkBox5" })
+                    {
+                        Ui.Click(Part<CheckBox>(form, box));
+                        Ui.Click(Part<CheckBox>(form, box));
+                    }
+                });
+            }
+        }
+
+        [Fact]
+        public void NoAnswersTakeAwayTheLaterQuestionsAndUndoingBringsThemBackInOrder()
+        {
+            using (MainForm form = Start())
+            {
+                AddStep(form, "Milk: Step01: Receiving");
+                string[] all = { "Identifying known or reasonably foreseeable hazards", "Determining if preventive controls are required for a given process step",
+                    "Identifying appropriate preventive controls", "Identifying at which processing step the preventive control will be applied" };
+                Func<IEnumerable<string>> labels = () => GuidanceManager.Instance.Response.items1[1].items.Select(x => x.label);
+                Select(form, "1a.");
+                Answering(() =>
+                {
+                    foreach (string box in new[] { "checkBox2", "checkBox4", "checkBox6", "checkBox2" })
+                        Ui.Click(Part<CheckBox>(form, box));
+                });
+                Assert.Equal(all, labels());
+
+                Ui.Click(Part<CheckBox>(form, "checkBox1"));
+                AddHazard(form, "Biological", "Salmonella");
+                Answering(() => Select(form, "2a."));
+                Answering(() => Ui.Click(Part<CheckBox>(form, "checkBox2")));
+                Assert.Equal(all.Take(2), labels());
+                ContentItemRecord1 current = (ContentItemRecord1)Ui.Field<BindingSource>(Ui.Field<HazardAnalysis>(form, "hazardAnalysis"), "contentItemRecordBindingSource").Current;
+                Assert.Equal(new[] { "Milk: Step01: Receiving", "2a" }, new[] { current.headingLabel, current.itemNumberLabel });
+                Answering(() =>
+                {
+                    foreach (string box in new[] { "checkBox2", "checkBox4", "checkBox4" })
+                        Ui.Click(Part<CheckBox>(form, box));
+                });
+                Assert.Equal(all, labels());
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PlanBuilder.Forms;
 using PlanBuilderBRL;
@@ -33,6 +34,35 @@ namespace PlanBuilder.Tests
                 Assert.Equal("Plan Builder", form.Text);
                 Assert.NotNull(PlanBuilder.Properties.Resources.Icon);
             }
+        }
+
+        [Fact]
+        public void StartsFromAFolderUnderAppDataWithoutTheGuidanceFile()
+        {
+            Start().Dispose();
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(TestSetup.TempDir(), "AppData")).FullName;
+            string title = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (MainForm f in Application.OpenForms.OfType<MainForm>().Where(f => f.Visible).ToList())
+                {
+                    title = f.Text;
+                    GuidanceManager.Instance.ResponseUpdated = false;
+                    f.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                typeof(MainForm).Assembly.GetType("PlanBuilder.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            }
+            finally
+            {
+                timer.Dispose();
+                Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            }
+            Assert.Equal("Plan Builder - Evaluation Version", title);
         }
 
         [Fact]

@@ -64,6 +64,17 @@ namespace PlanBuilder.Tests
         }
 
         [Fact]
+        public void SafetyPlanFormShowsItsReportParameters()
+        {
+            using (Start())
+            using (var report = new SafetyPlanForm())
+            {
+                report.Show();
+                Assert.Contains("Parameter ReportHeader = Plant 7", report.reportViewer1.RenderedText);
+            }
+        }
+
+        [Fact]
         public void ProcessPreventiveSpreadsheetShowsItsSection()
         {
             using (MainForm form = Start())

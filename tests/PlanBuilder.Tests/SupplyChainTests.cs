@@ -182,6 +182,7 @@ namespace PlanBuilder.Tests
                 Select(form, "6a.");
                 Ui.Answer(f => Ui.Click(f, "Cancel"), () => Ui.Click(Part<CheckBox>(form, "checkBoxCurrentlyDoing")));
                 Assert.Equal("Shady@@@", GuidanceManager.Instance.Response.items.Last().label);
+                Assert.False(Record("6a").ignore);
                 Select(form, "6a.");
                 Ui.Answer(f => Ui.Click(f, "OK"), () => Ui.Click(Part<CheckBox>(form, "checkBoxCurrentlyDoing")));
                 Assert.Equal("Unapproved Suppliers", GuidanceManager.Instance.Response.items.Last().label);
@@ -238,6 +239,10 @@ namespace PlanBuilder.Tests
                     Assert.DoesNotContain(Ui.All(f).OfType<CheckBox>(), c => c.Visible);
                     Ui.Click(f, "OK");
                 }, () => Part<ToolStripMenuItem>(form, "deleteSubHeaderToolStripMenuItem").PerformClick());
+                Assert.Equal(new[] { "Add Ingredient" }, headings[2].items.Select(s => s.label));
+                AddIngredient(form, "Oats");
+                Edit(form, "2c.", "deleteQuestionToolStripMenuItem", null, null, "OK");
+                Edit(form, "Oats", "deleteSubHeaderToolStripMenuItem", null, null, "OK");
                 Assert.Equal(new[] { "Add Ingredient" }, headings[2].items.Select(s => s.label));
 
                 Edit(form, "Zenith", "deleteHeaderToolStripMenuItem", null, null, "OK");

@@ -44,8 +44,8 @@ namespace PlanBuilder.Controls
                     this.checkBox2.Checked = false;
                 }
 
-                // The item is marked before the comment check below. A refused check has already
-                // been recorded by then, even though the box is unchecked again afterwards.
+                // The item is marked before the comment check below. A refused check is marked
+                // again once the box is unchecked.
                 MarkCurrentItemInTreeAsComplete();
                 if (checkBox1.Checked == true)
                 {
@@ -56,6 +56,7 @@ namespace PlanBuilder.Controls
                         // With no comment, the click is undone so the box never stays checked
                         // without text.
                         checkBox1.Checked = false;
+                        MarkCurrentItemInTreeAsComplete();
                         MessageB info = new MessageB("Please insert the Comments first, then Select the Checkbox.", "Warning", "OK", "Warning");
                         info.ShowDialog();
                     }
@@ -216,6 +217,7 @@ namespace PlanBuilder.Controls
             // The Ignore state is captured before it is cleared below. This lets the code tell a
             // switch from Ignore apart from a fresh check, and restore Ignore if the user cancels.
             bool checkBoxIgnoreValue = this.checkBoxIgnore.Checked;
+            bool checkBoxGapValue = this.checkBoxGap.Checked;
             if (this.checkBoxCurrentlyDoing.Checked){
                 this.checkBoxIgnore.Checked = false;
                 this.checkBoxGap.Checked = false;
@@ -444,10 +446,13 @@ namespace PlanBuilder.Controls
 
                     if (dr == DialogResult.Cancel)
                     {
-                        // On Cancel the earlier Ignore answer is restored. This happens even if
-                        // Ignore was not the previous state.
+                        // On Cancel the earlier answer is restored, with the sections and marks.
                         this.checkBoxCurrentlyDoing.Checked = false;
-                        this.checkBoxIgnore.Checked = true;
+                        this.checkBoxIgnore.Checked = checkBoxIgnoreValue;
+                        this.checkBoxGap.Checked = checkBoxGapValue;
+                        this.EnableSections(this.checkBoxIgnore.Checked, this.checkBoxCurrentlyDoing.Checked, this.checkBoxGap.Checked);
+                        this.MarkCurrentItemInTreeAsComplete();
+                        this.MarkSubHeadingsInTreeComplete();
                     }
                     else
                     {                        
@@ -765,7 +770,7 @@ namespace PlanBuilder.Controls
         {
             if ((pt.Y + 30) > this.treeViewMain.Height)
                 SendMessage(this.treeViewMain.Handle, WM_VSCROLL, (int)ScrollBarCommands.SB_LINEDOWN, 0);
-            else if (pt.Y < (this.treeViewMain.Top + 30))
+            else if (pt.Y < 30)
                 SendMessage(this.treeViewMain.Handle, WM_VSCROLL, (int)ScrollBarCommands.SB_LINEUP, 0);
         }
 
@@ -1097,7 +1102,7 @@ namespace PlanBuilder.Controls
                 else
                 {
                     SubHeadingXML subHeading = treeViewMain.SelectedNode.Tag as SubHeadingXML;
-                    if (subHeading.items[0] == null) return;
+                    if (subHeading.items.Count == 0 || subHeading.items[0] == null) return;
 
                     QuestionXML question = subHeading.items[0];
 
@@ -1166,11 +1171,10 @@ namespace PlanBuilder.Controls
                             treeViewMain.SelectedNode.Text = origText;
                             break;
                         case EditAction.Delete:
-                            // Unless the first child's text starts with "6d", a delete also
-                            // removes the three sibling sub-headings that follow, furthest first,
-                            // and then the selected one. This needs three following siblings, and
-                            // it needs the first child's text to be at least two characters long.
-                            if (treeViewMain.SelectedNode.FirstNode.Text.Substring(0, 2) != "6d")
+                            // Unless the supplier's first node is 6c (an unapproved supplier), a
+                            // delete also removes the three sibling sub-headings that follow,
+                            // furthest first, and then the selected one.
+                            if (treeViewMain.SelectedNode.Parent.FirstNode.Text.Substring(0, 2) != "6c")
                             {
                                 SubHeadingXML Child1 = treeViewMain.SelectedNode.NextNode.Tag as SubHeadingXML;
                                 SubHeadingXML Child2 = treeViewMain.SelectedNode.NextNode.NextNode.Tag as SubHeadingXML;
@@ -2246,14 +2250,14 @@ namespace PlanBuilder.Controls
             textBoxSupplierName.Text = "";
             richTextBox1.Visible = false;
             label5.Visible = true;
+            TreeNode currentNode = treeViewMain.SelectedNode;
+            if (currentNode == null || currentNode.Tag == null)
+                return;
+
             // Auto-scroll is turned off while many controls change visibility and is turned back
             // on at the end. Every path that reaches the end re-enables it. The early returns that
             // redirect selection leave it off until the redirected selection finishes.
             tableLayoutPanelSectionDescription.AutoScroll = false;
-
-            TreeNode currentNode = treeViewMain.SelectedNode;
-            if (currentNode == null || currentNode.Tag == null)
-                return;
 
             object item = currentNode.Tag;
             if (item.GetType() == typeof(HeadingXML))                          
@@ -2408,11 +2412,10 @@ namespace PlanBuilder.Controls
                     buttonApplySampleContent.Visible = true;
                     buttonplus.Visible = true;
                     checkBoxExportComments.Visible = false;
-                    if (subHeading.items != null)
+                    if (subHeading.items != null && subHeading.items.Count > 0)
                     {
-                        // This expects the subheading to have at least one child, and that child
-                        // to have a non-null items list. Questions can be added only when that
-                        // first child has no items.
+                        // This expects the first child to have a non-null items list. Questions
+                        // can be added only when that first child has no items.
                         if (subHeading.items[0].items.Count == 0)
                         {
                             addQuestionToolStripMenuItem.Enabled = true;
@@ -2906,8 +2909,8 @@ namespace PlanBuilder.Controls
                         dataGridViewSupplier.Rows[i].Visible = false;
                     }
             }
-            // This subscribes again on every call. After several rebinds the handler runs once per
-            // subscription for each painted cell.
+            // The handler is taken off first, so it stays subscribed once however often this runs.
+            dataGridViewSupplier.CellPainting -= new DataGridViewCellPaintingEventHandler(dataGridView1_CellPainting);
             dataGridViewSupplier.CellPainting += new DataGridViewCellPaintingEventHandler(dataGridView1_CellPainting);
 
             // Forces a repaint so the new read-only cells are drawn by the CellPainting handler.

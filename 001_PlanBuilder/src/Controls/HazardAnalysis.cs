@@ -980,7 +980,7 @@ namespace PlanBuilder.Controls
         }
         private void SetTreeViewScrollPos(TreeView treeView, Point scrollPosition)
         {
-            // SetScrollPos only moves the scroll bar thumb; bar 0 is horizontal and bar 1 is
+            // SetScrollPos (TreeViewScroll) scrolls the tree; bar 0 is horizontal and bar 1 is
             // vertical. Callers restore a position captured with GetTreeViewScrollPos before the
             // tree was rebuilt, so the view stays where the user was after a reload.
             SetScrollPos(treeView.Handle, 0, scrollPosition.X, true);
@@ -994,14 +994,13 @@ namespace PlanBuilder.Controls
         private void DragScroll(Point pt)
         {
             // pt is in client coordinates, so the bottom check compares against the control
-            // height. The top check adds treeViewMain.Top, which is in the parent's coordinates,
-            // so the upper zone is deeper when the tree is not at the top of its parent.
+            // height and the top check against 0.
             if (pt.Y + 30 > treeViewMain.Height)
             {
                 // For WM_VSCROLL, a wParam of 1 scrolls one line down and 0 scrolls one line up.
                 SendMessage(treeViewMain.Handle, WM_VSCROLL, 1, 0);
             } // Scroll Down
-            else if (pt.Y < treeViewMain.Top + 30)
+            else if (pt.Y < 30)
             {
                 SendMessage(treeViewMain.Handle, WM_VSCROLL, 0, 0);
             }       // Scroll Up
@@ -1175,10 +1174,8 @@ Additional information and resources regarding various types of hazards that mus
 
 For additional information and resources on evaluating hazards and determining whether a preventive control is required, please see the User Guide.";
                         measureImage = "";
-                        // 2a must keep the exact statement text. treeNodeRefresh tests
-                        // measureStatement against a literal that ends at "required?" without the
-                        // "Justify..." sentence, so that test never matches an item built here; if
-                        // the two strings are ever made equal, the test will start to match.
+                        // 2a must keep the start of this statement. treeNodeRefresh finds 2a by
+                        // the text up to "required?".
                         GuidanceManager.Instance.CreateResponseContentItem3("2a", measureStatement, measureDescription, measureImage, determiningApplicableMeasures.id, false);
 
                         measureStatement = @"For each hazard requiring a preventive control, indicate which type of preventive control(s) will be used to significantly minimize or prevent the hazard. Describe the preventive control that will be used in the comment box.";
@@ -1309,12 +1306,12 @@ For more information and resources on the types of preventive controls a facilit
                             if (label == "Identifying known or reasonably foreseeable hazards")
                                 a1 = itemN;
 
-                            if (a1 != null && itemN.measureStatement == "For each known or reasonably foreseeable hazard, is a preventive control required?")
+                            if (a1 != null && itemN.measureStatement.StartsWith("For each known or reasonably foreseeable hazard, is a preventive control required?"))
                             {
                                 subheadingNode.ImageKey = "Folder";
                                 // A category counts as "No" if it is stored on a1 or ticked on the
-                                // form now. flag4rel11 is always false when that branch runs,
-                                // because the second term cannot change the first.
+                                // form now. With biological and chemical "No", flag4rel11 stays
+                                // true only while physical is "No" neither on a1 nor on the form.
                                 if (((a1.checkBox2 == true) || !(a1.checkBox2) && (this.checkBox2.Checked == true)) &&
                                      ((a1.checkBox4 == true) || !(a1.checkBox4) && (this.checkBox4.Checked == true)))
                                 {
@@ -1400,7 +1397,7 @@ For more information and resources on the types of preventive controls a facilit
             {
                 ContentItemRecord1 itemRecord = treeViewMain.SelectedNode.Tag as ContentItemRecord1;
 
-                if (checkBox1.Checked == false)
+                if (checkBox1.Checked == false && itemRecord != null)
                 {
                     itemRecord.comments1 = "";
                     itemRecord.checkBox1 = false;
@@ -1534,8 +1531,9 @@ For more information and resources on the types of preventive controls a facilit
 
 
         /// <summary>
-        /// Used from 2a: it removes the two subheadings after the question's own subheading and
-        /// reloads the tree. It assumes the selected node has at least two visible nodes after it.
+        /// Used from 2a: it removes the two subheadings after the question's own subheading, which
+        /// are the visible nodes right after the 2a question, and reloads the tree with the
+        /// answered 2a kept as the current item.
         /// </summary>
         private void checkBox246b()
         {
@@ -1551,21 +1549,24 @@ For more information and resources on the types of preventive controls a facilit
                 SubHeadingXML1 s1 = null;
 
 
-                if (rootNode.NextVisibleNode.NextVisibleNode != null)
+                if (rootNode.NextVisibleNode != null)
                 {
-                    s1 = treeViewMain.SelectedNode.NextVisibleNode.NextVisibleNode.Tag as SubHeadingXML1;
+                    s1 = treeViewMain.SelectedNode.NextVisibleNode.Tag as SubHeadingXML1;
                     GuidanceManager.Instance.DeleteResponseSubHeading3(s1.id);
 
-                    rootNode.NextVisibleNode.NextVisibleNode.Remove();
+                    rootNode.NextVisibleNode.Remove();
                 }
-                        s1 = treeViewMain.SelectedNode.NextVisibleNode.NextVisibleNode.Tag as SubHeadingXML1;
+                if (rootNode.NextVisibleNode != null)
+                {
+                        s1 = treeViewMain.SelectedNode.NextVisibleNode.Tag as SubHeadingXML1;
                         GuidanceManager.Instance.DeleteResponseSubHeading3(s1.id);
 
-                        rootNode.NextVisibleNode.NextVisibleNode.Remove();
+                        rootNode.NextVisibleNode.Remove();
+                }
 
                         Point oldscrollpos = GetTreeViewScrollPos(treeViewMain);
 
-                        LoadTreeViewNodes(true, "0");
+                        LoadTreeViewNodes(true, answerRecord.id);
 
                         contentItemRecordBindingSource.DataSource = GuidanceManager.Instance.GetResponseItems3();
                         List<ContentItemRecord1> itemsRecord = GuidanceManager.Instance.GetResponseItems3();
@@ -1573,7 +1574,7 @@ For more information and resources on the types of preventive controls a facilit
                         if (treeViewMain.SelectedNode == null)
                             treeViewMain.SelectedNode = treeViewMain.Nodes[0].Nodes[1].LastNode.LastNode;
 
-                        contentItemRecordBindingSource.Position = itemsRecord.FindIndex(0, x => x.measureStatement == "For each preventive control identified, will the preventive control be applied at this step?");
+                        contentItemRecordBindingSource.Position = itemsRecord.FindIndex(0, x => x.id == answerRecord.id);
 
                         SetTreeViewScrollPos(treeViewMain, oldscrollpos);
                     
@@ -1587,13 +1588,13 @@ For more information and resources on the types of preventive controls a facilit
 
         /// <summary>
         /// This adds the 2b and 2c subheadings back below the 2a subheading when a category is
-        /// unticked from "No". They are only added when the node two steps ahead is not already
+        /// unticked from "No". They are only added when the node after 2a is not already
         /// "Identifying appropriate preventive controls", which keeps them from being duplicated.
         /// </summary>
         private void checkBox246c(ContentItemRecord1 itemRecord3)
         {
-            if ((treeViewMain.SelectedNode.NextVisibleNode.NextVisibleNode == null) || 
-                (treeViewMain.SelectedNode.NextVisibleNode.NextVisibleNode.Text != "Identifying appropriate preventive controls"))
+            if ((treeViewMain.SelectedNode.NextVisibleNode == null) || 
+                (treeViewMain.SelectedNode.NextVisibleNode.Text != "Identifying appropriate preventive controls"))
             {
                 SubHeadingXML1 sub3 = GuidanceManager.Instance.FindSubHeading(itemRecord3);
                 HeadingXML1 heading3 = GuidanceManager.Instance.FindHeading3(sub3);
@@ -1607,15 +1608,15 @@ For more information and resources on the types of preventive controls a facilit
                 description2 = "";
                 image2 = "";
                 audio2 = "";
-                // These are nested, not siblings: 2b is under 2a's subheading, and 2c is under
-                // 2b's.
-                SubHeadingXML1 subHeadingSteps = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, sub3.id);
+                // Each subheading is placed after the one before it: 2b after 2a's subheading, and
+                // 2c after 2b's.
+                SubHeadingXML1 subHeadingSteps = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, sub3.id, false);
 
                 label2 = "Identifying at which processing step the preventive control will be applied";
                 description2 = "";
                 image2 = "";
                 audio2 = "";
-                SubHeadingXML1 determiningResolvingSubHeading1 = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, subHeadingSteps.id);
+                SubHeadingXML1 determiningResolvingSubHeading1 = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, subHeadingSteps.id, false);
 
 
                 string measureStatement2;
@@ -1646,8 +1647,8 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
         
 
         /// <summary>
-        /// This rebuilds the whole 2a, 2b and 2c chain under the 1a subheading, nested one level
-        /// deeper each time. It creates the chain without checking, so callers must check first
+        /// This rebuilds the whole 2a, 2b and 2c chain after the 1a subheading, each subheading
+        /// placed after the one before it. It creates the chain without checking, so callers must check first
         /// that it is missing.
         /// </summary>
         private void checkBox246d(ContentItemRecord1 itemRecord3)
@@ -1665,20 +1666,20 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 description2 = "";
                 image2 = "";
                 audio2 = "";
-                SubHeadingXML1 determiningApplicableMeasures = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, sub3.id);
+                SubHeadingXML1 determiningApplicableMeasures = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, sub3.id, false);
 
                 label2 = "Identifying appropriate preventive controls";
                 description2 = "";
                 image2 = "";
                 audio2 = "";
-                SubHeadingXML1 subHeadingSteps = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, determiningApplicableMeasures.id);
+                SubHeadingXML1 subHeadingSteps = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, determiningApplicableMeasures.id, false);
 
 
                 label2 = "Identifying at which processing step the preventive control will be applied";
                 description2 = "";
                 image2 = "";
                 audio2 = "";
-                SubHeadingXML1 determiningResolvingSubHeading1 = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, subHeadingSteps.id);
+                SubHeadingXML1 determiningResolvingSubHeading1 = GuidanceManager.Instance.CreateResponseSubHeading3(audio2, label2, description2, image2, subHeadingSteps.id, false);
 
 
                 string measureStatement2;
@@ -1812,7 +1813,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             string topLevelNodeNumber = treeViewMain.SelectedNode.Text.Substring(0, 2);
             ContentItemRecord1 mainRecord = treeViewMain.SelectedNode.Tag as ContentItemRecord1;
 
-            if (!checkBox3.Checked)
+            if (!checkBox3.Checked && mainRecord != null)
             {
                 mainRecord.comments2 = "";
                 mainRecord.checkBox3 = false;
@@ -1915,7 +1916,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
 
             string topLevelNodeNumber = treeViewMain.SelectedNode.Text.Substring(0, 2);
             ContentItemRecord1 mainRecord = treeViewMain.SelectedNode.Tag as ContentItemRecord1;
-            if (!checkBox5.Checked)
+            if (!checkBox5.Checked && mainRecord != null)
             {
                 mainRecord.comments3 = "";
                 mainRecord.checkBox5 = false;
@@ -2451,7 +2452,8 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                     }
                 }
             }
-            // A painting handler is added on every rebuild, so it may be attached more than once.
+            // The painting handler is attached once, however often the grid is rebuilt.
+            dataGridView1.CellPainting -= new DataGridViewCellPaintingEventHandler(dataGridView1_CellPainting);
             dataGridView1.CellPainting += new DataGridViewCellPaintingEventHandler(dataGridView1_CellPainting);
             DataGridViewRow r = new DataGridViewRow();
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
@@ -2459,7 +2461,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 r = dataGridView1.Rows[i];
                 // The row matching the current item is selected and scrolled into view. If
                 // CurrentCheckList is null, this throws.
-                if (r.Cells[1].Value.Equals(CurrentCheckList.HazardName) && r.Cells[0].Value.Equals(CurrentCheckList.HazardType)
+                if (r.Cells[5].Value == null && r.Cells[1].Value.Equals(CurrentCheckList.HazardName) && r.Cells[0].Value.Equals(CurrentCheckList.HazardType)
                      || (r.Cells[5].Value != null && r.Cells[1].Value.Equals(CurrentCheckList.HazardName) && r.Cells[0].Value.Equals(CurrentCheckList.HazardType) && r.Cells[5].Value.Equals(CurrentCheckList.PreventiveControlName)))
                 {
                     if (dataGridView1.FirstDisplayedScrollingRowIndex >= 0)
@@ -2669,7 +2671,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             checkBox2.Enabled = !checkBox1.Checked;
             if (checkBox1.Checked && comboBox1.Items.IndexOf("Biological") == -1)
                 comboBox1.Items.Insert(0, "Biological");
-            else
+            else if (!checkBox1.Checked)
                 comboBox1.Items.Remove("Biological");
         }
 
@@ -2678,7 +2680,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             checkBox4.Enabled = !checkBox3.Checked;
             if (checkBox3.Checked && comboBox1.Items.IndexOf("Chemical") == -1)
                 comboBox1.Items.Insert(0, "Chemical");
-            else
+            else if (!checkBox3.Checked)
                 comboBox1.Items.Remove("Chemical");
         }
 
@@ -2687,7 +2689,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             checkBox6.Enabled = !checkBox5.Checked;
             if (checkBox5.Checked && comboBox1.Items.IndexOf("Physical") == -1)
                 comboBox1.Items.Insert(0, "Physical");
-            else
+            else if (!checkBox5.Checked)
                 comboBox1.Items.Remove("Physical");
         }
         

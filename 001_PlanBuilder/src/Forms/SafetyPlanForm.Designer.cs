@@ -138,6 +138,7 @@ namespace PlanBuilder.Forms
             this.companyEmergencyBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.defenseTeamBindingSource = new System.Windows.Forms.BindingSource(this.components);
 
+            this.reportViewer1 = new Microsoft.Reporting.WinForms.ReportViewer();
             this.helpProvider1 = new System.Windows.Forms.HelpProvider();
             this.ProductStepsBindingSource = new System.Windows.Forms.BindingSource(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.ContentItemRecordBindingSource)).BeginInit();
@@ -212,6 +213,11 @@ namespace PlanBuilder.Forms
             //
             this.defenseTeamBindingSource.DataSource = typeof(PlanBuilderDAL.CompanyXML);
             // 
+            // reportViewer1
+            // 
+            this.reportViewer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.reportViewer1.Name = "reportViewer1";
+            // 
             // helpProvider1
             // 
             this.helpProvider1.HelpNamespace = "PlanBuilder.chm";
@@ -225,6 +231,7 @@ namespace PlanBuilder.Forms
             this.AutoScaleDimensions = new System.Drawing.SizeF(10F, 20F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1340, 1057);
+            this.Controls.Add(this.reportViewer1);
 
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.helpProvider1.SetHelpKeyword(this, "1.htm#FoodDefenseReport");

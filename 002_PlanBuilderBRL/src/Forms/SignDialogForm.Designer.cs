@@ -104,6 +104,7 @@ namespace PlanBuilderBRL.Forms
             this.labelProcessName.AutoSize = true;
             this.labelProcessName.Location = new System.Drawing.Point(24, 20);
             this.labelProcessName.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.labelProcessName.MaximumSize = new System.Drawing.Size(450, 0);
             this.labelProcessName.Name = "labelProcessName";
             this.labelProcessName.Size = new System.Drawing.Size(49, 17);
             this.labelProcessName.TabIndex = 4;

@@ -43,12 +43,6 @@ namespace PlanBuilderDAL.Properties {
             }
         }
 
-        internal static string FacilityIdentifierNumberDescription {
-            get {
-                return ResourceManager.GetString("FacilityIdentifierNumberDescription", resourceCulture);
-            }
-        }
-
         internal static string Phone1Description {
             get {
                 return ResourceManager.GetString("Phone1Description", resourceCulture);
