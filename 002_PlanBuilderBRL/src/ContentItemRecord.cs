@@ -568,36 +568,28 @@ namespace PlanBuilderBRL
         public string headingFormattedLabel {
             get 
             {
-                string heading = headingLabel;
-                string subHeading = subHeadingLabel;
                 // This branch compares questionIndex and headingLabel with "", so a null value
-                // takes the other path; a null label reaching Contains throws.
+                // takes the other path.
                 if (questionIndex != "")
-                    if (heading != "")
-                    {
-                        if (heading.Contains("@@@"))
-                            heading = heading.Substring(0, heading.IndexOf("@@@"));
-                        if (subHeading.Contains("@@@"))
-                            subHeading = subHeading.Substring(0, subHeading.IndexOf("@@@"));
-                        return questionIndex + ". " + heading + "\n" + subHeading;
-                    }
+                    if (headingLabel != "")
+                        return questionIndex + ". " + TrimMarker(headingLabel) + "\n" + TrimMarker(subHeadingLabel);
                     else
-                        return questionIndex + ". " + (subHeading.Contains("@@@") ? subHeading.Substring(0, subHeading.IndexOf("@@@")) : subHeading);
-                else
-                {
-                    // Without an index, the heading and subheading are both trimmed and joined by
-                    // a newline, or the subheading is shown alone when the heading is empty.
-                    if (heading.Contains("@@@"))
-                        heading = heading.Substring(0, heading.IndexOf("@@@"));
-                    if (subHeading.Contains("@@@"))
-                        subHeading = subHeading.Substring(0, subHeading.IndexOf("@@@"));
-                                 if ( heading != "" )
-                    return heading + "\n" + subHeading;
-                     else 
-                        return subHeading ;
-                }
+                        return questionIndex + ". " + TrimMarker(subHeadingLabel);
+                // Without an index, the trimmed heading and subheading are joined by a newline, or
+                // the subheading is shown alone when the trimmed heading is empty.
+                string heading = TrimMarker(headingLabel);
+                return heading != "" ? heading + "\n" + TrimMarker(subHeadingLabel) : TrimMarker(subHeadingLabel);
             }
-        }        
+        }
+
+        /// <summary>
+        /// A label up to its "@@@" marker, the whole label when it has none.
+        /// </summary>
+        internal static string TrimMarker(string label)
+        {
+            return label != null && label.Contains("@@@") ? label.Substring(0, label.IndexOf("@@@")) : label;
+        }
+
         public string measureStatement {
             get { return this.measureStatementField; }
             set

@@ -910,13 +910,13 @@ namespace PlanBuilderBRL
         /// </summary>
         public void UpdateRecentFileList(string filename)
         {
-            List<string> stack = new List<string>();
+            List<string> files = new List<string>();
             foreach (string tmpFilename in Config.recentFiles)
             {
-                if (tmpFilename != filename && stack.Count < 6) stack.Add(tmpFilename);
+                if (tmpFilename != filename && files.Count < 6) files.Add(tmpFilename);
             }
-            stack.Insert(0, filename);
-            Config.recentFiles = stack.ToList<string>();
+            files.Insert(0, filename);
+            Config.recentFiles = files;
             Config.SaveToFile(m_ConfigFileName);
         }
 

@@ -687,7 +687,7 @@ namespace PlanBuilderBRL
                         return questionIndex + ". " + headingLabel + ": " + subHeadingLabel;
                     }
                     else
-                        return questionIndex + ". " + (subHeadingLabel.Contains("@@@") ? subHeadingLabel.Substring(0, subHeadingLabel.IndexOf("@@@")) : subHeadingLabel);
+                        return questionIndex + ". " + ContentItemRecord.TrimMarker(subHeadingLabel);
                 else
                 {
                     // No index: trim both labels first and then choose the form. A null

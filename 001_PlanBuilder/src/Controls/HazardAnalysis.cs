@@ -1648,8 +1648,8 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
 
         /// <summary>
         /// This rebuilds the whole 2a, 2b and 2c chain after the 1a subheading, each subheading
-        /// placed after the one before it. It creates the chain without checking, so callers must check first
-        /// that it is missing.
+        /// placed after the one before it. It creates the chain without checking, so callers must
+        /// check first that it is missing.
         /// </summary>
         private void checkBox246d(ContentItemRecord1 itemRecord3)
         {
@@ -2461,8 +2461,8 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 r = dataGridView1.Rows[i];
                 // The row matching the current item is selected and scrolled into view. If
                 // CurrentCheckList is null, this throws.
-                if (r.Cells[5].Value == null && r.Cells[1].Value.Equals(CurrentCheckList.HazardName) && r.Cells[0].Value.Equals(CurrentCheckList.HazardType)
-                     || (r.Cells[5].Value != null && r.Cells[1].Value.Equals(CurrentCheckList.HazardName) && r.Cells[0].Value.Equals(CurrentCheckList.HazardType) && r.Cells[5].Value.Equals(CurrentCheckList.PreventiveControlName)))
+                if (r.Cells[1].Value.Equals(CurrentCheckList.HazardName) && r.Cells[0].Value.Equals(CurrentCheckList.HazardType)
+                     && (r.Cells[5].Value == null || r.Cells[5].Value.Equals(CurrentCheckList.PreventiveControlName)))
                 {
                     if (dataGridView1.FirstDisplayedScrollingRowIndex >= 0)
                         dataGridView1.FirstDisplayedScrollingRowIndex = i;
