@@ -19,7 +19,7 @@ namespace PlanBuilderDAL
         
         private bool primaryContactField;
         
-        private bool individualfield;
+        private bool individualField;
         
         /// <remarks/>
         public string name {
@@ -94,11 +94,11 @@ namespace PlanBuilderDAL
         /// <remarks/>
         public bool individual {
             get {
-                return this.individualfield;
+                return this.individualField;
             }
             set {
-                if ((individualfield.Equals(value) != true)) {
-                    this.individualfield = value;
+                if ((individualField.Equals(value) != true)) {
+                    this.individualField = value;
                     this.OnPropertyChanged("individual");
                 }
             }
