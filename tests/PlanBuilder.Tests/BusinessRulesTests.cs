@@ -88,7 +88,7 @@ namespace PlanBuilder.Tests
             HeadingXML unapproved = gm.Response.items.Single(h => h.label == "Unapproved Suppliers");
             AddSupplier(gm, "Shady", unapproved, "6", "6c");
             Assert.True(gm.DuplicateSupplierName("shady"));
-            gm.DeleteUnuproovedUser();
+            gm.DeleteUnapprovedSuppliers();
             Assert.False(gm.DuplicateSupplierName("Shady"));
             Assert.True(gm.DuplicateSupplierName("Acme"));
         }

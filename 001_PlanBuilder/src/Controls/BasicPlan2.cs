@@ -460,7 +460,7 @@ namespace PlanBuilder.Controls
                         // The id is kept so the same item can be reselected after the tree and
                         // binding source are rebuilt.
                         posId = cir.id;
-                        GuidanceManager.Instance.DeleteUnuproovedUser();
+                        GuidanceManager.Instance.DeleteUnapprovedSuppliers();
                         // The scroll position is saved before LoadTreeNodes rebuilds the tree and
                         // restored afterwards, so the view does not jump.
                         Point tvp = GetTreeViewScrollPos(treeViewMain);

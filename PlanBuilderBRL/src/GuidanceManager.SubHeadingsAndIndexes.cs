@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-using DALITM = PlanBuilderDAL;
+using PlanBuilderDAL;
 
 namespace PlanBuilderBRL
 {
@@ -16,13 +16,13 @@ namespace PlanBuilderBRL
       /// id is unknown, or the id names a question or content item rather than a heading or
       /// subheading.
       /// </summary>
-      public DALITM.SubHeadingXML1 CreateResponseSubHeading3(
+      public SubHeadingXML1 CreateResponseSubHeading3(
            string subIndex,
            string subHeaderText, string description, string explanation, string curId, bool insertAboveId = true)
         {
 
-            DALITM.SubHeadingXML1 sh   = null;
-            DALITM.QuestionXML1   q     = null;
+            SubHeadingXML1 sh   = null;
+            QuestionXML1   q     = null;
 
             if (m_ResponseBy3IDs == null)
             {
@@ -33,16 +33,16 @@ namespace PlanBuilderBRL
 
             m_ResponseBy3IDs.TryGetValue(curId, out o);
 
-            DALITM.SubHeadingXML1 shc = null;
-            DALITM.QuestionXML1 qc   = null;
-            DALITM.HeadingXML1  h      = null;
+            SubHeadingXML1 shc = null;
+            QuestionXML1 qc   = null;
+            HeadingXML1  h      = null;
 
             string headingVersion = null;
             string subheadingVersion = null;
 
-            if (o != null && o.GetType() == typeof(DALITM.SubHeadingXML1))
+            if (o != null && o.GetType() == typeof(SubHeadingXML1))
             {
-                shc = o as DALITM.SubHeadingXML1;
+                shc = o as SubHeadingXML1;
                 // Takes the first question only to copy its version. A subheading with no
                 // questions throws here.
                 qc  = shc.items[0];
@@ -50,9 +50,9 @@ namespace PlanBuilderBRL
                 subheadingVersion = shc.version;
                 headingVersion    = qc.version;
             }
-            else if (o != null && o.GetType() == typeof(DALITM.HeadingXML1))
+            else if (o != null && o.GetType() == typeof(HeadingXML1))
             {
-                h = o as DALITM.HeadingXML1;
+                h = o as HeadingXML1;
                 subheadingVersion = h.version;
                 // When curId is a heading, the heading's version is used for both the new
                 // subheading and its question.
@@ -89,7 +89,7 @@ namespace PlanBuilderBRL
 
             // New ids are fresh GUIDs, so they cannot collide with the ids that the index rebuild
             // adds next.
-            sh = new DALITM.SubHeadingXML1
+            sh = new SubHeadingXML1
             {
                 id       = Guid.NewGuid().ToString(),
                 parentID = h.id,
@@ -99,7 +99,7 @@ namespace PlanBuilderBRL
             };
 
             q =
-                new DALITM.QuestionXML1
+                new QuestionXML1
                 {
                     id          = Guid.NewGuid().ToString(),
                     parentID    = sh.id,
@@ -109,7 +109,7 @@ namespace PlanBuilderBRL
                     index       = subIndex
                 };
 
-            sh.items = new List<DALITM.QuestionXML1>();
+            sh.items = new List<QuestionXML1>();
 
             sh.items.Add(q);
 
@@ -137,13 +137,13 @@ namespace PlanBuilderBRL
         /// Same as CreateResponseSubHeading3, but it looks up ids in the index built from items2
         /// and finds the parent through FindHeading4.
         /// </summary>
-        public DALITM.SubHeadingXML1 CreateResponseSubHeading4(
+        public SubHeadingXML1 CreateResponseSubHeading4(
            string subIndex,
            string subHeaderText, string description, string explanation, string curId, bool insertAboveId = true)
         {
 
-            DALITM.SubHeadingXML1 sh = null;
-            DALITM.QuestionXML1 q = null;
+            SubHeadingXML1 sh = null;
+            QuestionXML1 q = null;
 
             if (m_ResponseBy4IDs == null)
             {
@@ -154,24 +154,24 @@ namespace PlanBuilderBRL
 
             m_ResponseBy4IDs.TryGetValue(curId, out o);
 
-            DALITM.SubHeadingXML1 shc = null;
-            DALITM.QuestionXML1 qc = null;
-            DALITM.HeadingXML1 h = null;
+            SubHeadingXML1 shc = null;
+            QuestionXML1 qc = null;
+            HeadingXML1 h = null;
 
             string headingVersion = null;
             string subheadingVersion = null;
 
-            if (o != null && o.GetType() == typeof(DALITM.SubHeadingXML1))
+            if (o != null && o.GetType() == typeof(SubHeadingXML1))
             {
-                shc = o as DALITM.SubHeadingXML1;
+                shc = o as SubHeadingXML1;
                 qc = shc.items[0];
                 h = FindHeading4(shc);
                 subheadingVersion = shc.version;
                 headingVersion = qc.version;
             }
-            else if (o != null && o.GetType() == typeof(DALITM.HeadingXML1))
+            else if (o != null && o.GetType() == typeof(HeadingXML1))
             {
-                h = o as DALITM.HeadingXML1;
+                h = o as HeadingXML1;
                 subheadingVersion = h.version;
                 headingVersion = h.version;
             }
@@ -199,7 +199,7 @@ namespace PlanBuilderBRL
                 return sh;
             }
 
-            sh = new DALITM.SubHeadingXML1
+            sh = new SubHeadingXML1
             {
                 id = Guid.NewGuid().ToString(),
                 parentID = h.id,
@@ -209,7 +209,7 @@ namespace PlanBuilderBRL
             };
 
             q =
-                new DALITM.QuestionXML1
+                new QuestionXML1
                 {
                     id = Guid.NewGuid().ToString(),
                     parentID = sh.id,
@@ -219,7 +219,7 @@ namespace PlanBuilderBRL
                     index = subIndex
                 };
 
-            sh.items = new List<DALITM.QuestionXML1>();
+            sh.items = new List<QuestionXML1>();
 
             sh.items.Add(q);
 
@@ -242,13 +242,13 @@ namespace PlanBuilderBRL
         /// <summary>
         /// Same as CreateResponseSubHeading3, using the index for items9 and FindHeading9.
         /// </summary>
-        public DALITM.SubHeadingXML1 CreateResponseSubHeading9(
+        public SubHeadingXML1 CreateResponseSubHeading9(
           string subIndex,
           string subHeaderText, string description, string explanation, string curId, bool insertAboveId = true)
         {
 
-            DALITM.SubHeadingXML1 sh = null;
-            DALITM.QuestionXML1 q = null;
+            SubHeadingXML1 sh = null;
+            QuestionXML1 q = null;
 
             if (m_ResponseBy9IDs == null)
             {
@@ -259,24 +259,24 @@ namespace PlanBuilderBRL
 
             m_ResponseBy9IDs.TryGetValue(curId, out o);
 
-            DALITM.SubHeadingXML1 shc = null;
-            DALITM.QuestionXML1 qc = null;
-            DALITM.HeadingXML1 h = null;
+            SubHeadingXML1 shc = null;
+            QuestionXML1 qc = null;
+            HeadingXML1 h = null;
 
             string headingVersion = null;
             string subheadingVersion = null;
 
-            if (o != null && o.GetType() == typeof(DALITM.SubHeadingXML1))
+            if (o != null && o.GetType() == typeof(SubHeadingXML1))
             {
-                shc = o as DALITM.SubHeadingXML1;
+                shc = o as SubHeadingXML1;
                 qc = shc.items[0];
                 h = FindHeading9(shc);
                 subheadingVersion = shc.version;
                 headingVersion = qc.version;
             }
-            else if (o != null && o.GetType() == typeof(DALITM.HeadingXML1))
+            else if (o != null && o.GetType() == typeof(HeadingXML1))
             {
-                h = o as DALITM.HeadingXML1;
+                h = o as HeadingXML1;
                 subheadingVersion = h.version;
                 headingVersion = h.version;
             }
@@ -304,7 +304,7 @@ namespace PlanBuilderBRL
                 return sh;
             }
 
-            sh = new DALITM.SubHeadingXML1
+            sh = new SubHeadingXML1
             {
                 id = Guid.NewGuid().ToString(),
                 parentID = h.id,
@@ -314,7 +314,7 @@ namespace PlanBuilderBRL
             };
 
             q =
-                new DALITM.QuestionXML1
+                new QuestionXML1
                 {
                     id = Guid.NewGuid().ToString(),
                     parentID = sh.id,
@@ -324,7 +324,7 @@ namespace PlanBuilderBRL
                     index = subIndex
                 };
 
-            sh.items = new List<DALITM.QuestionXML1>();
+            sh.items = new List<QuestionXML1>();
 
             sh.items.Add(q);
 
@@ -347,13 +347,13 @@ namespace PlanBuilderBRL
         /// <summary>
         /// Same as CreateResponseSubHeading3, using the index for items5 and FindHeading5.
         /// </summary>
-        public DALITM.SubHeadingXML1 CreateResponseSubHeading5(
+        public SubHeadingXML1 CreateResponseSubHeading5(
                   string subIndex,
                   string subHeaderText, string description, string explanation, string curId, bool insertAboveId = true)
         {
 
-            DALITM.SubHeadingXML1 sh = null;
-            DALITM.QuestionXML1 q = null;
+            SubHeadingXML1 sh = null;
+            QuestionXML1 q = null;
 
             if (m_ResponseBy5IDs == null)
             {
@@ -364,24 +364,24 @@ namespace PlanBuilderBRL
 
             m_ResponseBy5IDs.TryGetValue(curId, out o);
 
-            DALITM.SubHeadingXML1 shc = null;
-            DALITM.QuestionXML1 qc = null;
-            DALITM.HeadingXML1 h = null;
+            SubHeadingXML1 shc = null;
+            QuestionXML1 qc = null;
+            HeadingXML1 h = null;
 
             string headingVersion = null;
             string subheadingVersion = null;
 
-            if (o != null && o.GetType() == typeof(DALITM.SubHeadingXML1))
+            if (o != null && o.GetType() == typeof(SubHeadingXML1))
             {
-                shc = o as DALITM.SubHeadingXML1;
+                shc = o as SubHeadingXML1;
                 qc = shc.items[0];
                 h = FindHeading5(shc);
                 subheadingVersion = shc.version;
                 headingVersion = qc.version;
             }
-            else if (o != null && o.GetType() == typeof(DALITM.HeadingXML1))
+            else if (o != null && o.GetType() == typeof(HeadingXML1))
             {
-                h = o as DALITM.HeadingXML1;
+                h = o as HeadingXML1;
                 subheadingVersion = h.version;
                 headingVersion = h.version;
             }
@@ -409,7 +409,7 @@ namespace PlanBuilderBRL
                 return sh;
             }
 
-            sh = new DALITM.SubHeadingXML1
+            sh = new SubHeadingXML1
             {
                 id = Guid.NewGuid().ToString(),
                 parentID = h.id,
@@ -419,7 +419,7 @@ namespace PlanBuilderBRL
             };
 
             q =
-                new DALITM.QuestionXML1
+                new QuestionXML1
                 {
                     id = Guid.NewGuid().ToString(),
                     parentID = sh.id,
@@ -429,7 +429,7 @@ namespace PlanBuilderBRL
                     index = subIndex
                 };
 
-            sh.items = new List<DALITM.QuestionXML1>();
+            sh.items = new List<QuestionXML1>();
 
             sh.items.Add(q);
 
@@ -452,13 +452,13 @@ namespace PlanBuilderBRL
         /// <summary>
         /// Same as CreateResponseSubHeading3, using the index for items4 and FindHeading2.
         /// </summary>
-        public DALITM.SubHeadingXML1 CreateResponseSubHeading2(
+        public SubHeadingXML1 CreateResponseSubHeading2(
                  string subIndex,
                  string subHeaderText, string description, string explanation, string curId, bool insertAboveId = true)
         {
 
-            DALITM.SubHeadingXML1 sh = null;
-            DALITM.QuestionXML1 q = null;
+            SubHeadingXML1 sh = null;
+            QuestionXML1 q = null;
 
             if (m_ResponseBy2IDs == null)
             {
@@ -469,24 +469,24 @@ namespace PlanBuilderBRL
 
             m_ResponseBy2IDs.TryGetValue(curId, out o);
 
-            DALITM.SubHeadingXML1 shc = null;
-            DALITM.QuestionXML1 qc = null;
-            DALITM.HeadingXML1 h = null;
+            SubHeadingXML1 shc = null;
+            QuestionXML1 qc = null;
+            HeadingXML1 h = null;
 
             string headingVersion = null;
             string subheadingVersion = null;
 
-            if (o != null && o.GetType() == typeof(DALITM.SubHeadingXML1))
+            if (o != null && o.GetType() == typeof(SubHeadingXML1))
             {
-                shc = o as DALITM.SubHeadingXML1;
+                shc = o as SubHeadingXML1;
                 qc = shc.items[0];
                 h = FindHeading2(shc);
                 subheadingVersion = shc.version;
                 headingVersion = qc.version;
             }
-            else if (o != null && o.GetType() == typeof(DALITM.HeadingXML1))
+            else if (o != null && o.GetType() == typeof(HeadingXML1))
             {
-                h = o as DALITM.HeadingXML1;
+                h = o as HeadingXML1;
                 subheadingVersion = h.version;
                 headingVersion = h.version;
             }
@@ -514,7 +514,7 @@ namespace PlanBuilderBRL
                 return sh;
             }
 
-            sh = new DALITM.SubHeadingXML1
+            sh = new SubHeadingXML1
             {
                 id = Guid.NewGuid().ToString(),
                 parentID = h.id,
@@ -524,7 +524,7 @@ namespace PlanBuilderBRL
             };
 
             q =
-                new DALITM.QuestionXML1
+                new QuestionXML1
                 {
                     id = Guid.NewGuid().ToString(),
                     parentID = sh.id,
@@ -534,7 +534,7 @@ namespace PlanBuilderBRL
                     index = subIndex
                 };
 
-            sh.items = new List<DALITM.QuestionXML1>();
+            sh.items = new List<QuestionXML1>();
 
             sh.items.Add(q);
 
@@ -557,13 +557,13 @@ namespace PlanBuilderBRL
         /// <summary>
         /// Same as CreateResponseSubHeading3, using the index for items6 and FindHeading6.
         /// </summary>
-        public DALITM.SubHeadingXML1 CreateResponseSubHeading6(
+        public SubHeadingXML1 CreateResponseSubHeading6(
                  string subIndex,
                  string subHeaderText, string description, string explanation, string curId, bool insertAboveId = true)
         {
 
-            DALITM.SubHeadingXML1 sh = null;
-            DALITM.QuestionXML1 q = null;
+            SubHeadingXML1 sh = null;
+            QuestionXML1 q = null;
 
             if (m_ResponseBy6IDs == null)
             {
@@ -574,24 +574,24 @@ namespace PlanBuilderBRL
 
             m_ResponseBy6IDs.TryGetValue(curId, out o);
 
-            DALITM.SubHeadingXML1 shc = null;
-            DALITM.QuestionXML1 qc = null;
-            DALITM.HeadingXML1 h = null;
+            SubHeadingXML1 shc = null;
+            QuestionXML1 qc = null;
+            HeadingXML1 h = null;
 
             string headingVersion = null;
             string subheadingVersion = null;
 
-            if (o != null && o.GetType() == typeof(DALITM.SubHeadingXML1))
+            if (o != null && o.GetType() == typeof(SubHeadingXML1))
             {
-                shc = o as DALITM.SubHeadingXML1;
+                shc = o as SubHeadingXML1;
                 qc = shc.items[0];
                 h = FindHeading6(shc);
                 subheadingVersion = shc.version;
                 headingVersion = qc.version;
             }
-            else if (o != null && o.GetType() == typeof(DALITM.HeadingXML1))
+            else if (o != null && o.GetType() == typeof(HeadingXML1))
             {
-                h = o as DALITM.HeadingXML1;
+                h = o as HeadingXML1;
                 subheadingVersion = h.version;
                 headingVersion = h.version;
             }
@@ -619,7 +619,7 @@ namespace PlanBuilderBRL
                 return sh;
             }
 
-            sh = new DALITM.SubHeadingXML1
+            sh = new SubHeadingXML1
             {
                 id = Guid.NewGuid().ToString(),
                 parentID = h.id,
@@ -629,7 +629,7 @@ namespace PlanBuilderBRL
             };
 
             q =
-                new DALITM.QuestionXML1
+                new QuestionXML1
                 {
                     id = Guid.NewGuid().ToString(),
                     parentID = sh.id,
@@ -639,7 +639,7 @@ namespace PlanBuilderBRL
                     index = subIndex
                 };
 
-            sh.items = new List<DALITM.QuestionXML1>();
+            sh.items = new List<QuestionXML1>();
 
             sh.items.Add(q);
 
@@ -674,7 +674,7 @@ namespace PlanBuilderBRL
 
             m_PlanDocumentsDirectory = null;
 
-            DALITM.GuidanceXML guidance = null;
+            GuidanceXML guidance = null;
 
             // The custom guidance file is used only when it is requested and exists on disk.
             // Otherwise the standard file is used even if custom was asked for, but customGuidance
@@ -688,7 +688,7 @@ namespace PlanBuilderBRL
                 guidance = LoadGuidanceFromFile(m_GuidanceFileName);
             }
 
-            m_Response = new DALITM.ResponseXML();
+            m_Response = new ResponseXML();
 
             m_Response.customGuidance = useGuidanceCustom;
 
@@ -715,18 +715,18 @@ namespace PlanBuilderBRL
 
             // All sections start empty so that the guidance embedding below fills each one only
             // from the template.
-            m_Response.items  = new List <          DALITM.HeadingXML    >();
-            m_Response.items1 = new List <          DALITM.HeadingXML1   >();
-            m_Response.items2 = new List <          DALITM.HeadingXML1   >();
-            m_Response.items3 = new List <          DALITM.HeadingXML1   >();
-            m_Response.items4 = new List <          DALITM.HeadingXML1   >();
-            m_Response.items5 = new List <          DALITM.HeadingXML1   >();
-            m_Response.items6 = new List <          DALITM.HeadingXML1   >();
-            m_Response.items7 = new List <          DALITM.HeadingXML1   >();
-            m_Response.items8 = new List <          DALITM.HeadingXML1   >();
-            m_Response.items9 = new List <          DALITM.HeadingXML1   >();
-            m_Response.vulnerabilities = new List <DALITM.VulnerabilityXML>();
-            m_Response.productSteps = new List<     DALITM.PSProdSteps > ();
+            m_Response.items  = new List <          HeadingXML    >();
+            m_Response.items1 = new List <          HeadingXML1   >();
+            m_Response.items2 = new List <          HeadingXML1   >();
+            m_Response.items3 = new List <          HeadingXML1   >();
+            m_Response.items4 = new List <          HeadingXML1   >();
+            m_Response.items5 = new List <          HeadingXML1   >();
+            m_Response.items6 = new List <          HeadingXML1   >();
+            m_Response.items7 = new List <          HeadingXML1   >();
+            m_Response.items8 = new List <          HeadingXML1   >();
+            m_Response.items9 = new List <          HeadingXML1   >();
+            m_Response.vulnerabilities = new List <VulnerabilityXML>();
+            m_Response.productSteps = new List<     PSProdSteps > ();
             m_ProStep = m_Response.productSteps;
             
             m_Response.responsePlan.ValidateDefaultEmergencyContacts();
@@ -776,9 +776,9 @@ namespace PlanBuilderBRL
             ResponseUpdated = true;
         }
 
-        public DALITM.SubHeadingXML ResponseCheckList(
-              List<DALITM.CheckListXML> item,
-              DALITM.SubHeadingXML subheading
+        public SubHeadingXML ResponseCheckList(
+              List<CheckListXML> item,
+              SubHeadingXML subheading
               )
         {
             // Only the first content item of the first question is updated. The subheading must
@@ -795,9 +795,9 @@ namespace PlanBuilderBRL
             return subheading;
         }
 
-        public DALITM.HeadingXML1 ResponseHACheckList(
-          List<DALITM.HACheckListXML1> item,
-          DALITM.HeadingXML1 heading
+        public HeadingXML1 ResponseHACheckList(
+          List<HACheckListXML1> item,
+          HeadingXML1 heading
           )
         {
             heading.CheckList = item; //check of checked combo box
@@ -812,7 +812,7 @@ namespace PlanBuilderBRL
         }
         public bool DuplicateSupplierName(string sup_name)
         {
-            foreach (DALITM.HeadingXML g in m_Response.items)
+            foreach (HeadingXML g in m_Response.items)
             {
                 if (g.label.Contains("@@@"))
                 {
@@ -831,7 +831,7 @@ namespace PlanBuilderBRL
         /// </summary>
         public bool DuplicateDate(string date_name)
         {
-            foreach (DALITM.HeadingXML1 g in m_Response.items9)
+            foreach (HeadingXML1 g in m_Response.items9)
             {
                 if (g.label.Contains(" :"))
                 {
@@ -850,11 +850,11 @@ namespace PlanBuilderBRL
         /// </summary>
         public bool DuplicateIngName(string sup_name, string ing_name)
         {
-            foreach (DALITM.HeadingXML g in m_Response.items)
+            foreach (HeadingXML g in m_Response.items)
             {                
                 if (g.label.ToUpper() == sup_name.ToUpper())
                     {
-                    foreach (DALITM.SubHeadingXML i in g.items)
+                    foreach (SubHeadingXML i in g.items)
                         if (i.label.ToUpper() == ing_name.ToUpper())
                             return true;
                 }
@@ -868,9 +868,9 @@ namespace PlanBuilderBRL
         /// </summary>
         public bool DuplicatePreReqName(string prereq_name)
         {
-            foreach (DALITM.HeadingXML1 g in m_Response.items2)
+            foreach (HeadingXML1 g in m_Response.items2)
             {
-                foreach (DALITM.SubHeadingXML1 i in g.items)
+                foreach (SubHeadingXML1 i in g.items)
                 {
                     if (i.label.Contains("@@@"))
                     {
@@ -890,7 +890,7 @@ namespace PlanBuilderBRL
         /// </summary>
         public bool DuplicatePSName(string sup_name)
         {
-            foreach (DALITM.HeadingXML1 g in m_Response.items3)
+            foreach (HeadingXML1 g in m_Response.items3)
             {
                 if (g.label.Contains("@@@"))
                 {
@@ -903,8 +903,8 @@ namespace PlanBuilderBRL
             return false;
         }
 
-        public List<DALITM.CheckListXML> GetResponseCheckList(
-               List<DALITM.CheckListXML> item,
+        public List<CheckListXML> GetResponseCheckList(
+               List<CheckListXML> item,
                ContentItemRecord itemRecord
                )
         {
@@ -921,15 +921,15 @@ namespace PlanBuilderBRL
                )
         {
             bool completeCheckList = false;
-            foreach (DALITM.CheckListXML item in itemRecord.checkList)
+            foreach (CheckListXML item in itemRecord.checkList)
             {
                 completeCheckList = completeCheckList || item.cb1 || item.cb2;
             }
             return completeCheckList;
         }
-        public List<DALITM.HACheckListXML1> GetResponseHACheckList(
-               List<DALITM.HACheckListXML1> item,
-               DALITM.HeadingXML1 itemRecord
+        public List<HACheckListXML1> GetResponseHACheckList(
+               List<HACheckListXML1> item,
+               HeadingXML1 itemRecord
                )
         {
             item = itemRecord.CheckList;
@@ -937,12 +937,12 @@ namespace PlanBuilderBRL
         }
 
         public List<string> GetComboBoxCheckList(
-               DALITM.HeadingXML1 itemRecord
+               HeadingXML1 itemRecord
                )
         {
-            List<DALITM.HACheckListXML1> temp = itemRecord.CheckList;
+            List<HACheckListXML1> temp = itemRecord.CheckList;
             List<string> list = new List<string>();
-            foreach(DALITM.HACheckListXML1 l in temp)
+            foreach(HACheckListXML1 l in temp)
             {
                 list.Add(l.HazardType);
             }
@@ -955,16 +955,16 @@ namespace PlanBuilderBRL
         /// would change m_Response.items while it is being enumerated. A heading with several
         /// matching items is added more than once.
         /// </summary>
-        public void DeleteUnuproovedUser()
+        public void DeleteUnapprovedSuppliers()
          {
              List<string> idList = new List<string>();
-             foreach (DALITM.HeadingXML g in m_Response.items)
+             foreach (HeadingXML g in m_Response.items)
              {
-                 foreach (DALITM.SubHeadingXML i in g.items)
+                 foreach (SubHeadingXML i in g.items)
                  {
-                     foreach (DALITM.QuestionXML j in i.items)
+                     foreach (QuestionXML j in i.items)
                      {
-                         foreach (DALITM.ContentItemXML k in j.items)
+                         foreach (ContentItemXML k in j.items)
                          {
                              // Substring(0, 2) throws on a label shorter than two characters.
                              if (k.itemNumberLabel.Substring(0, 2) == "6c")
@@ -990,7 +990,7 @@ namespace PlanBuilderBRL
         public void DeleteHARecord()
         {
            List<string> idList = new List<string>();
-           foreach (DALITM.HeadingXML1 g in m_Response.items1)
+           foreach (HeadingXML1 g in m_Response.items1)
            {
                if (g.label != "Hazard Analysis")
                     idList.Add(g.id);
@@ -1020,19 +1020,19 @@ namespace PlanBuilderBRL
              // Every heading, subheading, question and content item id goes into one dictionary.
              // Add throws if any two share an id, so ids must be unique across all four levels of
              // the section.
-             foreach(DALITM.HeadingXML g in m_Response.items)
+             foreach(HeadingXML g in m_Response.items)
              {
                  m_ResponseByIDs.Add(g.id,g);
 
-                 foreach(DALITM.SubHeadingXML i in g.items)
+                 foreach(SubHeadingXML i in g.items)
                  {
                      m_ResponseByIDs.Add(i.id,i);
 
-                     foreach (DALITM.QuestionXML j in i.items)
+                     foreach (QuestionXML j in i.items)
                      {
                          m_ResponseByIDs.Add(j.id,j);
 
-                         foreach (DALITM.ContentItemXML k in j.items)
+                         foreach (ContentItemXML k in j.items)
                          {
                              m_ResponseByIDs.Add(k.id,k);
                          }
@@ -1055,19 +1055,19 @@ namespace PlanBuilderBRL
              
              // This index is filled from items3, not items1. The numeric suffixes of the lookup
              // tables and of the response sections do not line up one to one.
-             foreach(DALITM.HeadingXML1 g in m_Response.items3)
+             foreach(HeadingXML1 g in m_Response.items3)
              {
                  m_ResponseBy1IDs.Add(g.id,g);
 
-                 foreach(DALITM.SubHeadingXML1 i in g.items)
+                 foreach(SubHeadingXML1 i in g.items)
                  {
                      m_ResponseBy1IDs.Add(i.id,i);
 
-                     foreach (DALITM.QuestionXML1 j in i.items)
+                     foreach (QuestionXML1 j in i.items)
                      {
                          m_ResponseBy1IDs.Add(j.id,j);
 
-                         foreach (DALITM.ContentItemXML1 k in j.items)
+                         foreach (ContentItemXML1 k in j.items)
                          {
                              m_ResponseBy1IDs.Add(k.id,k);
                          }
@@ -1090,19 +1090,19 @@ namespace PlanBuilderBRL
              
              // This index is filled from items4. CreateResponseSubHeading2 looks up ids here, so
              // its ids must belong to items4 headings.
-             foreach(DALITM.HeadingXML1 g in m_Response.items4)
+             foreach(HeadingXML1 g in m_Response.items4)
              {
                  m_ResponseBy2IDs.Add(g.id,g);
 
-                 foreach(DALITM.SubHeadingXML1 i in g.items)
+                 foreach(SubHeadingXML1 i in g.items)
                  {
                      m_ResponseBy2IDs.Add(i.id,i);
 
-                     foreach (DALITM.QuestionXML1 j in i.items)
+                     foreach (QuestionXML1 j in i.items)
                      {
                          m_ResponseBy2IDs.Add(j.id,j);
 
-                         foreach (DALITM.ContentItemXML1 k in j.items)
+                         foreach (ContentItemXML1 k in j.items)
                          {
                              m_ResponseBy2IDs.Add(k.id,k);
                          }
@@ -1123,19 +1123,19 @@ namespace PlanBuilderBRL
             }
             // This index is filled from items1. DeleteHARecord and the hazard lists also read
             // items1, so the "3" methods and those lists work on the same section.
-            foreach (DALITM.HeadingXML1 g in m_Response.items1)
+            foreach (HeadingXML1 g in m_Response.items1)
             {
                 m_ResponseBy3IDs.Add(g.id, g);
 
-                foreach (DALITM.SubHeadingXML1 i in g.items)
+                foreach (SubHeadingXML1 i in g.items)
                 {
                     m_ResponseBy3IDs.Add(i.id, i);
 
-                    foreach (DALITM.QuestionXML1 j in i.items)
+                    foreach (QuestionXML1 j in i.items)
                     {
                         m_ResponseBy3IDs.Add(j.id, j);
 
-                        foreach (DALITM.ContentItemXML1 k in j.items)
+                        foreach (ContentItemXML1 k in j.items)
                         {
                             m_ResponseBy3IDs.Add(k.id, k);
                         }
@@ -1151,7 +1151,7 @@ namespace PlanBuilderBRL
         public Dictionary<string, string> CreateList3ByIDs()
         {
             Dictionary<string, string> list = new Dictionary<string, string>();
-            foreach (DALITM.HeadingXML1 g in m_Response.items1)
+            foreach (HeadingXML1 g in m_Response.items1)
             {
                 if (g.label != "Hazard Analysis")
                     list.Add(g.label, g.iid);
@@ -1161,7 +1161,7 @@ namespace PlanBuilderBRL
 
         public void UpdateList3ByIDs(string label, string idd )
         {
-            foreach (DALITM.HeadingXML1 g in m_Response.items1)
+            foreach (HeadingXML1 g in m_Response.items1)
             {
                if (g.label != "Hazard Analysis" && g.iid == idd ) 
                {
@@ -1175,7 +1175,7 @@ namespace PlanBuilderBRL
         {
             Dictionary<string, string> list = new Dictionary<string, string>();
             string showOneDigitNumber;
-            foreach (DALITM.PSProdSteps g in m_Response.productSteps)
+            foreach (PSProdSteps g in m_Response.productSteps)
             {
                 if (string.IsNullOrWhiteSpace(g.StepName))
                 {
@@ -1211,11 +1211,11 @@ namespace PlanBuilderBRL
             string it = "";
             List<List<string>> final = new List<List<string>>();
             List<string> temp;
-            foreach (DALITM.HeadingXML1 g in m_Response.items1)
+            foreach (HeadingXML1 g in m_Response.items1)
             {
                 temp = new List<string>();
                 it = g.label;
-                foreach (DALITM.HACheckListXML1 i in g.CheckList)
+                foreach (HACheckListXML1 i in g.CheckList)
                 {
                     if (i.cb2aY && i.cb2dY && i.PreventiveControlName == PC)
                     {                        
@@ -1234,11 +1234,11 @@ namespace PlanBuilderBRL
         public List<string> CreateList6ByIDs()
         {
             List<string> list = new List<string>();
-            foreach (DALITM.HeadingXML1 i in m_Response.items6)
+            foreach (HeadingXML1 i in m_Response.items6)
             {
                 if(i.label != "Food Safety Hazards Requiring a Sanitation Preventive Control")
                 {
-                    foreach(DALITM.SubHeadingXML1 j in i.items)
+                    foreach(SubHeadingXML1 j in i.items)
                     {
                         list.Add(i.label + ": " + j.label);
                     }
@@ -1250,11 +1250,11 @@ namespace PlanBuilderBRL
         public List<string> CreateList2ByIDs()
         {
             List<string> list = new List<string>();
-            foreach (DALITM.HeadingXML1 i in m_Response.items4)
+            foreach (HeadingXML1 i in m_Response.items4)
             {
                 if (i.label !=  "Allergens requiring a preventive control") 
                 {
-                    foreach (DALITM.SubHeadingXML1 j in i.items)
+                    foreach (SubHeadingXML1 j in i.items)
                     {
                         list.Add(i.label + ": " + j.label);
                     }
@@ -1266,11 +1266,11 @@ namespace PlanBuilderBRL
         public List<string> CreateList5ByIDs()
         {
             List<string> list = new List<string>();
-            foreach (DALITM.HeadingXML1 i in m_Response.items5)
+            foreach (HeadingXML1 i in m_Response.items5)
             {
                 if (i.label != "Food Safety Hazards Requiring a Process Preventive Control")
                 {
-                    foreach (DALITM.SubHeadingXML1 j in i.items)
+                    foreach (SubHeadingXML1 j in i.items)
                     {
                         list.Add(i.label + ": " + j.label);
                     }
@@ -1286,9 +1286,9 @@ namespace PlanBuilderBRL
         public List<string> CreateList5aByIDs()
         {
             List<string> list = new List<string>();
-            foreach (DALITM.HeadingXML1 i in m_Response.items5)
+            foreach (HeadingXML1 i in m_Response.items5)
             {
-                    foreach (DALITM.SubHeadingXML1 j in i.items)
+                    foreach (SubHeadingXML1 j in i.items)
                     {
                         if(i.label != "Food Safety Hazards Requiring a Process Preventive Control")
                         list.Add(i.label + "@@@" + j.label);
@@ -1309,19 +1309,19 @@ namespace PlanBuilderBRL
              }
              
              // This index is filled from items2.
-             foreach(DALITM.HeadingXML1 g in m_Response.items2)
+             foreach(HeadingXML1 g in m_Response.items2)
              {
                  m_ResponseBy4IDs.Add(g.id,g);
 
-                 foreach(DALITM.SubHeadingXML1 i in g.items)
+                 foreach(SubHeadingXML1 i in g.items)
                  {
                      m_ResponseBy4IDs.Add(i.id,i);
 
-                     foreach (DALITM.QuestionXML1 j in i.items)
+                     foreach (QuestionXML1 j in i.items)
                      {
                          m_ResponseBy4IDs.Add(j.id,j);
 
-                         foreach (DALITM.ContentItemXML1 k in j.items)
+                         foreach (ContentItemXML1 k in j.items)
                          {
                              m_ResponseBy4IDs.Add(k.id,k);
                          }
@@ -1342,19 +1342,19 @@ namespace PlanBuilderBRL
                  m_ResponseBy5IDs.Clear();
              }
              
-             foreach(DALITM.HeadingXML1 g in m_Response.items5)
+             foreach(HeadingXML1 g in m_Response.items5)
              {
                  m_ResponseBy5IDs.Add(g.id,g);
 
-                 foreach(DALITM.SubHeadingXML1 i in g.items)
+                 foreach(SubHeadingXML1 i in g.items)
                  {
                      m_ResponseBy5IDs.Add(i.id,i);
 
-                     foreach (DALITM.QuestionXML1 j in i.items)
+                     foreach (QuestionXML1 j in i.items)
                      {
                          m_ResponseBy5IDs.Add(j.id,j);
 
-                         foreach (DALITM.ContentItemXML1 k in j.items)
+                         foreach (ContentItemXML1 k in j.items)
                          {
                              m_ResponseBy5IDs.Add(k.id,k);
                          }
