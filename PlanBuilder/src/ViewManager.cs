@@ -11,7 +11,7 @@ namespace PlanBuilder
         /// Created eagerly with the manager, so the plan form exists as soon as Instance is first
         /// read.
         /// </summary>
-        FoodSafetyPlanForm m_FoodDefensePlanForm = new FoodSafetyPlanForm();
+        FoodSafetyPlanForm m_FoodSafetyPlanForm = new FoodSafetyPlanForm();
         #endregion
 
         #region Static
@@ -44,11 +44,11 @@ namespace PlanBuilder
             set { m_MainForm = value; }
         }
 
-        public FoodSafetyPlanForm FoodDefensePlanForm
+        public FoodSafetyPlanForm FoodSafetyPlanForm
         {
             get
             {
-                return m_FoodDefensePlanForm;
+                return m_FoodSafetyPlanForm;
             }
         }
 

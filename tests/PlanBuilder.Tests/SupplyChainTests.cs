@@ -265,7 +265,7 @@ namespace PlanBuilder.Tests
                 Rectangle bounds = target.Bounds;
                 Point screen = tree.PointToScreen(new Point(bounds.X + 5, bounds.Y + bounds.Height / 2));
                 var drop = new DragEventArgs(new DataObject(source), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
-                typeof(BasicPlan2).GetMethod("treeViewMain_DragDrop1", BindingFlags.Instance | BindingFlags.NonPublic)
+                typeof(BasicPlan2).GetMethod("treeViewMain_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(Ui.Field<BasicPlan2>(form, "basicPlan2"), new object[] { tree, drop });
                 Assert.Equal(new[] { "1b", "1a" }, GuidanceManager.Instance.Response.items[0].items[0].items[0].items.Select(c => c.itemNumberLabel));
             }

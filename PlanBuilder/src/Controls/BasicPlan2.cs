@@ -2834,8 +2834,8 @@ namespace PlanBuilder.Controls
             // A count of 38 means the checklist built by AddCheckBoxes with YesNoButton false; any
             // other count is treated as the 20-row list. The row indexes below are positions in
             // those string arrays, so adding, removing or reordering a string shifts every index
-            // here and in dataGridViewSupplier_checkBoxview, dataGridViewSupplier_CellClick and
-            // dataGridViewSupplier_SupInfo.
+            // here and in ShowSupplierSubRows, dataGridViewSupplier_CellClick and
+            // ShowSupplierRowExplanation.
             if (CheckList.Count == 38)
             {
                 // Greyed rows get a grey second cell, which dataGridView1_CellPainting then
@@ -2922,7 +2922,7 @@ namespace PlanBuilder.Controls
 
 
 
-        private void treeViewMain_DragEnter1(object sender, System.Windows.Forms.DragEventArgs e)
+        private void treeViewMain_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
         {
             e.Effect = DragDropEffects.Move;
 
@@ -2932,7 +2932,7 @@ namespace PlanBuilder.Controls
         /// The drop target must be a content node or a sub-header, otherwise nothing happens. The
         /// source id stays null unless the dragged node's Tag is exactly a ContentItemRecord.
         /// </summary>
-        private void treeViewMain_DragDrop1(object sender, System.Windows.Forms.DragEventArgs e)
+        private void treeViewMain_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
         {
             string dstId = null;
             Point clientPoint = ((TreeView)sender).PointToClient(new Point(e.X, e.Y));
@@ -2989,7 +2989,7 @@ namespace PlanBuilder.Controls
         /// A move is only allowed when a content node is dragged onto a content or sub-header node.
         /// The target is expanded while the drag hovers over it so a node can be dropped inside it.
         /// </summary>
-        private void treeViewMain_DragOver1(object sender, System.Windows.Forms.DragEventArgs e)
+        private void treeViewMain_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
         {
             // Initialize drop effect to none:
             e.Effect = DragDropEffects.None;
@@ -3033,7 +3033,7 @@ namespace PlanBuilder.Controls
         /// Only nodes whose Tag is exactly a ContentItemRecord can start a drag. A node with a null
         /// Tag would throw on GetType().
         /// </summary>
-        private void treeViewMain_ItemDrag1(object sender, System.Windows.Forms.ItemDragEventArgs e)
+        private void treeViewMain_ItemDrag(object sender, System.Windows.Forms.ItemDragEventArgs e)
         {
             TreeNode node = e.Item as TreeNode;
             if (node != null)
@@ -3073,11 +3073,11 @@ namespace PlanBuilder.Controls
         /// Shows the explanation for the row that was entered. A grid with 38 rows uses the first
         /// table; every other row count uses the second table. Rows not listed clear the label.
         /// </summary>
-        private void dataGridViewSupplier_SupInfo(int RowIndex)
+        private void ShowSupplierRowExplanation(int rowIndex)
         {
             if (dataGridViewSupplier.Rows.Count == 38)
             {
-                switch (RowIndex)
+                switch (rowIndex)
                 {
                     case 1:
                         labelWhyStatement.Text = "Required record if the user indicates that the supplier meets FSVP requirements.";
@@ -3114,7 +3114,7 @@ namespace PlanBuilder.Controls
             }
             else  //DataGridView for - approved
             {
-                switch (RowIndex)
+                switch (rowIndex)
                 {
                     case 5:
                         labelWhyStatement.Text = "Required record(s) if user indicates a supplier is a qualified facility";
@@ -3142,53 +3142,53 @@ namespace PlanBuilder.Controls
         private void dataGridViewSupplier_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
 
-            dataGridViewSupplier_SupInfo(e.RowIndex);
+            ShowSupplierRowExplanation(e.RowIndex);
 
         }
 
         /// <summary>
         /// Shows or hides the sub-item rows of a heading row after its second-column checkbox
-        /// changes. Nothing happens unless col_grid is 1 and the grid holds exactly 38 or 20 rows.
+        /// changes. Nothing happens unless column is 1 and the grid holds exactly 38 or 20 rows.
         /// </summary>
-        private void dataGridViewSupplier_checkBoxview(System.Boolean tt, Int32 col_grid, Int32 row_grid)
+        private void ShowSupplierSubRows(bool visible, int column, int row)
         {
-            if (col_grid == 1 && dataGridViewSupplier.Rows.Count == 38)
+            if (column == 1 && dataGridViewSupplier.Rows.Count == 38)
             {
                 for (Int32 i = 0; i < dataGridViewSupplier.Rows.Count; i++)
                 {
-                    if (new Int32[] { 7, 8, 9, 10, 11, 12 }.Contains(i) && row_grid == 6)
+                    if (new Int32[] { 7, 8, 9, 10, 11, 12 }.Contains(i) && row == 6)
                     {
-                        dataGridViewSupplier.Rows[i].Visible = tt;
+                        dataGridViewSupplier.Rows[i].Visible = visible;
                     }
-                    if (new Int32[] { 14, 15, 16, 17, 18, 19 }.Contains(i) && row_grid == 13)
+                    if (new Int32[] { 14, 15, 16, 17, 18, 19 }.Contains(i) && row == 13)
                     {
-                        dataGridViewSupplier.Rows[i].Visible = tt;
+                        dataGridViewSupplier.Rows[i].Visible = visible;
                     }
-                    if (new Int32[] { 21, 22, 23, 24, 25 }.Contains(i) && row_grid == 20)
+                    if (new Int32[] { 21, 22, 23, 24, 25 }.Contains(i) && row == 20)
                     {
-                        dataGridViewSupplier.Rows[i].Visible = tt;
+                        dataGridViewSupplier.Rows[i].Visible = visible;
                     }
-                    if (new Int32[] { 33, 34, 35, 36, 37, 32 }.Contains(i) && row_grid == 31)
+                    if (new Int32[] { 33, 34, 35, 36, 37, 32 }.Contains(i) && row == 31)
                     {
-                        dataGridViewSupplier.Rows[i].Visible = tt;
+                        dataGridViewSupplier.Rows[i].Visible = visible;
                     }
                 }
             }
-            if (col_grid == 1 && dataGridViewSupplier.Rows.Count == 20)
+            if (column == 1 && dataGridViewSupplier.Rows.Count == 20)
             {
                 for (Int32 i = 0; i < dataGridViewSupplier.Rows.Count; i++)
                 {
-                    if (new Int32[] { 6, 7 }.Contains(i) && row_grid == 5)
+                    if (new Int32[] { 6, 7 }.Contains(i) && row == 5)
                     {
-                        dataGridViewSupplier.Rows[i].Visible = tt;
+                        dataGridViewSupplier.Rows[i].Visible = visible;
                     }
-                    if (new Int32[] { 9, 10 }.Contains(i) && row_grid == 8)
+                    if (new Int32[] { 9, 10 }.Contains(i) && row == 8)
                     {
-                        dataGridViewSupplier.Rows[i].Visible = tt;
+                        dataGridViewSupplier.Rows[i].Visible = visible;
                     }
-                    if (new Int32[] { 14, 15, 16, 17, 18, 19 }.Contains(i) && row_grid == 13)
+                    if (new Int32[] { 14, 15, 16, 17, 18, 19 }.Contains(i) && row == 13)
                     {
-                        dataGridViewSupplier.Rows[i].Visible = tt;
+                        dataGridViewSupplier.Rows[i].Visible = visible;
                     }
                 }
             }
@@ -3217,13 +3217,13 @@ namespace PlanBuilder.Controls
                 dataGridViewSupplier.Rows[e.RowIndex].Cells[0].Value = true;
             }
             // When the second column becomes false, sub-rows are shown; when it becomes true, they
-            // are hidden. This happens only when the click was in column 1, because checkBoxview
+            // are hidden. This happens only when the click was in column 1, because ShowSupplierSubRows
             // ignores other columns.
             if ((bool)dataGridViewSupplier.Rows[e.RowIndex].Cells[0].Value == false)
             {
                 dataGridViewSupplier.Rows[e.RowIndex].Cells[0].Value = true;
                 dataGridViewSupplier.Rows[e.RowIndex].Cells[1].Value = false;
-                dataGridViewSupplier_checkBoxview(true, e.ColumnIndex, e.RowIndex);
+                ShowSupplierSubRows(true, e.ColumnIndex, e.RowIndex);
             }
             else
             {
@@ -3231,7 +3231,7 @@ namespace PlanBuilder.Controls
                 {
                     dataGridViewSupplier.Rows[e.RowIndex].Cells[1].Value = true;
                     dataGridViewSupplier.Rows[e.RowIndex].Cells[0].Value = false;
-                    dataGridViewSupplier_checkBoxview(false, e.ColumnIndex, e.RowIndex);
+                    ShowSupplierSubRows(false, e.ColumnIndex, e.RowIndex);
                 }
             }
             // A click in column 0 toggles the visibility of each sub-row rather than setting it.
@@ -3772,14 +3772,14 @@ namespace PlanBuilder.Controls
         /// </summary>
         public class TabChangeEventArgs : EventArgs
         {
-            private int _tabName = 0;
-            public TabChangeEventArgs(int tabName)
+            private int _tabIndex = 0;
+            public TabChangeEventArgs(int tabIndex)
             {
-                this._tabName = tabName;
+                this._tabIndex = tabIndex;
             }
-            public int TabName
+            public int TabIndex
             {
-                get { return this._tabName; }
+                get { return this._tabIndex; }
             }
         }
 

@@ -409,7 +409,7 @@ namespace PlanBuilder.Controls
         /// <summary>
         /// Asks the main window to show another tab.
         /// </summary>
-        private void go_tab(int tab)
+        private void GoToTab(int tab)
         {
             if (TabChangeRequest != null)
                 TabChangeRequest(this, new TabChangeEventArgs(tab));
@@ -1113,7 +1113,7 @@ namespace PlanBuilder.Controls
                         // These three subheadings are siblings under the step heading. They are
                         // created in reverse order of how the questions read; what that does to
                         // the display order depends on CreateResponseSubHeading3, which is not
-                        // shown here. treeNodeRefresh and checkBox246a find them by their exact
+                        // shown here. treeNodeRefresh and RemoveSubHeadingsAfter1a find them by their exact
                         // label text, so a change to any of these strings here must also be made
                         // in those methods.
                         label = "Identifying at which processing step the preventive control will be applied";
@@ -1207,8 +1207,8 @@ For more information and resources on the types of preventive controls a facilit
                         measureDescription = "";
                         measureImage = "";
                         // The 2c statement is used as the lookup key for
-                        // contentItemRecordBindingSource.Position in checkBox246a and
-                        // checkBox246b, so the text must stay identical.
+                        // contentItemRecordBindingSource.Position in RemoveSubHeadingsAfter1a and
+                        // RemoveSubHeadingsAfter2a, so the text must stay identical.
                         GuidanceManager.Instance.CreateResponseContentItem3("2c", measureStatement, measureDescription, measureImage, determiningResolvingSubHeading1.id, false);
 
                     }
@@ -1458,7 +1458,7 @@ For more information and resources on the types of preventive controls a facilit
         /// tree, then reloads. Each deletion is done in data and in the tree together, so the next
         /// NextVisibleNode becomes the following sibling.
         /// </summary>
-        private void checkBox246a()
+        private void RemoveSubHeadingsAfter1a()
         {
 
             if (checkBox2.Checked == true && checkBox4.Checked == true && checkBox6.Checked == true)
@@ -1535,7 +1535,7 @@ For more information and resources on the types of preventive controls a facilit
         /// are the visible nodes right after the 2a question, and reloads the tree with the
         /// answered 2a kept as the current item.
         /// </summary>
-        private void checkBox246b()
+        private void RemoveSubHeadingsAfter2a()
         {
 
                     #region
@@ -1591,7 +1591,7 @@ For more information and resources on the types of preventive controls a facilit
         /// unticked from "No". They are only added when the node after 2a is not already
         /// "Identifying appropriate preventive controls", which keeps them from being duplicated.
         /// </summary>
-        private void checkBox246c(ContentItemRecord1 itemRecord3)
+        private void RestoreSubHeadingsAfter2a(ContentItemRecord1 itemRecord3)
         {
             if ((treeViewMain.SelectedNode.NextVisibleNode == null) || 
                 (treeViewMain.SelectedNode.NextVisibleNode.Text != "Identifying appropriate preventive controls"))
@@ -1651,7 +1651,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
         /// placed after the one before it. It creates the chain without checking, so callers must
         /// check first that it is missing.
         /// </summary>
-        private void checkBox246d(ContentItemRecord1 itemRecord3)
+        private void RestoreSubHeadingsAfter1a(ContentItemRecord1 itemRecord3)
         {
             
                 SubHeadingXML1 sub3 = GuidanceManager.Instance.FindSubHeading(itemRecord3);
@@ -1747,13 +1747,13 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 // Biological is removed from the category choices once it is marked "No".
                 comboBox1.Items.Remove("Biological");
                 if (treeViewMain.SelectedNode != null)
-                    Click_NoButton("Biological");
+                    RemoveHazardsOfType("Biological");
             }
 
 
             // This runs before the 2a checks, so when all three boxes are "No" the subtree may
             // already be gone and the selection changed.
-            checkBox246a();
+            RemoveSubHeadingsAfter1a();
             if ((checkBox2.Checked == true) && (treeViewMain.SelectedNode.Text.Substring(0, 2) == "2a"))
             {
                 // From 2a, the matching 1a item is found two visible nodes back.
@@ -1762,7 +1762,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 if (((itemRecord3.checkBox4 == true) || !(itemRecord3.checkBox4) && (this.checkBox4.Checked == true)) &&
                     ((itemRecord3.checkBox6 == true) || !(itemRecord3.checkBox6) && (this.checkBox6.Checked == true)))
                 {
-                    checkBox246b();
+                    RemoveSubHeadingsAfter2a();
                 }
             }
 
@@ -1773,7 +1773,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 itemRecord3.checkBox2 = false;
 
 
-                checkBox246c(itemRecord3);
+                RestoreSubHeadingsAfter2a(itemRecord3);
 
                 treeNodeRefresh();
             }
@@ -1794,7 +1794,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
 
 
 
-                    checkBox246d(itemRecord3);
+                    RestoreSubHeadingsAfter1a(itemRecord3);
 
                         treeNodeRefresh();
                    
@@ -1875,25 +1875,25 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 // through the "No" handling.
                 comboBox1.Items.Remove("Chemical");
                 if (treeViewMain.SelectedNode != null)
-                    Click_NoButton("Chemical");
+                    RemoveHazardsOfType("Chemical");
 
             }
-            checkBox246a();
+            RemoveSubHeadingsAfter1a();
             if (checkBox4.Checked == true && treeViewMain.SelectedNode.Text.Substring(0, 2) == "2a")
             {
-                // The 2a record sits two visible nodes above, back at 1a. checkBox246b runs only
+                // The 2a record sits two visible nodes above, back at 1a. RemoveSubHeadingsAfter2a runs only
                 // when every other type is answered "No", either saved on 1a or ticked now.
                 ContentItemRecord1 Record = treeViewMain.SelectedNode.PrevVisibleNode.PrevVisibleNode.Tag as ContentItemRecord1;
                 if ((Record.checkBox2 || (!Record.checkBox2 && checkBox2.Checked)) && (Record.checkBox6 || (!Record.checkBox6 && checkBox6.Checked)))
                 {
-                    checkBox246b();
+                    RemoveSubHeadingsAfter2a();
                 }
             }
             if (checkBox4.Checked == false && treeViewMain.SelectedNode.Text.Substring(0, 2) == "2a")
             {
                 ContentItemRecord1 Record = treeViewMain.SelectedNode.Tag as ContentItemRecord1;
                 Record.checkBox4 = false;
-                checkBox246c(Record);
+                RestoreSubHeadingsAfter2a(Record);
                 treeNodeRefresh();
             }
             // While 1a is selected, unticking any "No" box resets the record, unless the next node
@@ -1903,7 +1903,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             {
                 ContentItemRecord1 Record = treeViewMain.SelectedNode.Tag as ContentItemRecord1;
                 Record.checkBox4 = false;
-                checkBox246d(Record);
+                RestoreSubHeadingsAfter1a(Record);
                 treeNodeRefresh();
             }
         }
@@ -1964,23 +1964,23 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 }
                 comboBox1.Items.Remove("Physical");
                 if (treeViewMain.SelectedNode != null)
-                    Click_NoButton("Physical");
+                    RemoveHazardsOfType("Physical");
 
             }
-            checkBox246a();
+            RemoveSubHeadingsAfter1a();
             if (checkBox6.Checked == true && treeViewMain.SelectedNode.Text.Substring(0, 2) == "2a")
             {
                 ContentItemRecord1 Record = treeViewMain.SelectedNode.PrevVisibleNode.PrevVisibleNode.Tag as ContentItemRecord1;
                 if ((Record.checkBox2 || (!Record.checkBox2 && checkBox2.Checked)) && (Record.checkBox4 || (!Record.checkBox4 && checkBox4.Checked)))
                 {
-                    checkBox246b();
+                    RemoveSubHeadingsAfter2a();
                 }
             }
             if (checkBox6.Checked == false && treeViewMain.SelectedNode.Text.Substring(0, 2) == "2a")
             {
                 ContentItemRecord1 Record = treeViewMain.SelectedNode.Tag as ContentItemRecord1;
                 Record.checkBox6 = false;
-                checkBox246c(Record);
+                RestoreSubHeadingsAfter2a(Record);
                 treeNodeRefresh();
             }
             if ((checkBox2.Checked == false || checkBox4.Checked == false || checkBox6.Checked == false)
@@ -1988,7 +1988,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             {
                 ContentItemRecord1 Record = treeViewMain.SelectedNode.Tag as ContentItemRecord1;
                 Record.checkBox6 = false;
-                checkBox246d(Record);
+                RestoreSubHeadingsAfter1a(Record);
                 treeNodeRefresh();
             }
         }
@@ -2012,7 +2012,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 contentItemRecordBindingSource.Position = index1.FindIndex(0, p => p.id == posId1);
                 UpdateSelectedTreeNode(posId1);
                 SetTreeViewScrollPos(treeViewMain, scrollpos1);
-                go_tab(1);
+                GoToTab(1);
             }
             else if(keyValuePairs.Count == 0)
             {
@@ -2634,7 +2634,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
         }
 
         
-        private void Click_NoButton(string HazardType)
+        private void RemoveHazardsOfType(string hazardType)
         {
             HACheckListXML1 row;
             // The rows are copied to a list first because removing items from the binding source
@@ -2642,7 +2642,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             foreach (DataGridViewRow nRow in dataGridView1.Rows.Cast<DataGridViewRow>().ToList())
             {
                 row = (HACheckListXML1)nRow.DataBoundItem;
-                if (row.HazardType == HazardType)
+                if (row.HazardType == hazardType)
                     this.HACheckListBindingSource.Remove(nRow.DataBoundItem);
             }
 
@@ -2743,14 +2743,14 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
 
         public class TabChangeEventArgs : EventArgs
         {
-            int _tabName = 0;
-            public TabChangeEventArgs(int tabName)
+            int _tabIndex = 0;
+            public TabChangeEventArgs(int tabIndex)
             {
-                _tabName = tabName;
+                _tabIndex = tabIndex;
             }
-            public int TabName
+            public int TabIndex
             {
-                get { return _tabName; }
+                get { return _tabIndex; }
             }
         }
       

@@ -33,8 +33,8 @@ namespace PlanBuilder.Forms
         /// Initializes a new instance of the DialogForm class.
         /// </summary>
         /// <param name="DialogName">Name of the dialog.</param>
-        /// <param name="comboBox1">The names offered in the combo box.</param>
-        public DialogForm(string DialogName, List<string> comboBox1)
+        /// <param name="names">The names offered in the combo box.</param>
+        public DialogForm(string DialogName, List<string> names)
         {
             this.InitializeComponent();
             this.Icon = PlanBuilder.Properties.Resources.Icon;
@@ -44,7 +44,7 @@ namespace PlanBuilder.Forms
             this.Text = DialogName;
             // Binding a non-empty list selects its first entry, so the box starts with that name;
             // the user may still type a name not in the list.
-            this.comboBoxName.DataSource = comboBox1;
+            this.comboBoxName.DataSource = names;
         }
 
         private void buttonOK_Click(object sender, System.EventArgs e)

@@ -59,7 +59,7 @@ namespace PlanBuilder.Forms
         /// InitializeComponent, and this method only swaps their DataSource. The report dataset
         /// names there must therefore keep matching the embedded report's dataset names.
         /// </summary>
-        private void FoodDefensePlanForm_Load(object sender, EventArgs e)
+        private void FoodSafetyPlanForm_Load(object sender, EventArgs e)
         {
             this.ContentItemRecordBindingSource.DataSource = GuidanceManager.Instance.GetResponseItems();
 
@@ -503,7 +503,7 @@ namespace PlanBuilder.Forms
             this.Name = "FoodSafetyPlanForm";
             this.helpProvider1.SetShowHelp(this, true);
             this.Text = "Food Safety Plan";
-            this.Load += new System.EventHandler(this.FoodDefensePlanForm_Load);
+            this.Load += new System.EventHandler(this.FoodSafetyPlanForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.ContentItemRecordBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.CompanyXMLBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ProductStepsBindingSource)).EndInit();

@@ -116,12 +116,12 @@ namespace PlanBuilder.Forms
 
         private void section_TabChangeRequest(object sender, PlanBuilder.Controls.BasicPlan2.TabChangeEventArgs e)
         {
-            ShowTab(e.TabName);
+            ShowTab(e.TabIndex);
         }
 
         private void hazardAnalysis_TabChangeRequest(object sender, PlanBuilder.Controls.HazardAnalysis.TabChangeEventArgs e)
         {
-            ShowTab(e.TabName);
+            ShowTab(e.TabIndex);
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace PlanBuilder.Forms
         /// </summary>
         private void foodSafetyPlanToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ViewManager.Instance.FoodDefensePlanForm.ShowDialog(this);
+            ViewManager.Instance.FoodSafetyPlanForm.ShowDialog(this);
         }
 
         private void processPreventiveToolStripMenuItem_Click(object sender, EventArgs e)

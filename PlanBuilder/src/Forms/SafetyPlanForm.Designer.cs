@@ -32,7 +32,7 @@ namespace PlanBuilder.Forms
             this.Icon = PlanBuilder.Properties.Resources.Icon;
         }
 
-        private void FoodDefensePlanForm_Load(object sender, System.EventArgs e)
+        private void SafetyPlanForm_Load(object sender, System.EventArgs e)
         {
             this.ContentItemRecordBindingSource.DataSource = PlanBuilderBRL.GuidanceManager.Instance.GetResponseItems();
             this.CompanyXMLBindingSource.DataSource = PlanBuilderBRL.GuidanceManager.Instance.Company;
@@ -240,7 +240,7 @@ namespace PlanBuilder.Forms
             this.Name = "SafetyPlanForm";
             this.helpProvider1.SetShowHelp(this, true);
             this.Text = "Safety Plsn";
-            this.Load += new System.EventHandler(this.FoodDefensePlanForm_Load);
+            this.Load += new System.EventHandler(this.SafetyPlanForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.ContentItemRecordBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.CompanyXMLBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.VulnerabilityXMLBindingSource)).EndInit();
