@@ -2505,7 +2505,7 @@ namespace PlanBuilder.Controls
                             {
                                 checkListXMLBindingSource.Add(cl);
                             }
-                            DataGrid_View(myList);
+                            BindCheckList(myList);
                         }
                     }
                     // Supplier name entry appears only for 2a and 6b. It is hidden for every other
@@ -2824,7 +2824,7 @@ namespace PlanBuilder.Controls
         /// used and hides the sub-items of each heading row whose cb1 is false. The row indexes are
         /// only valid for the two lists built in AddCheckBoxes.
         /// </summary>
-        private void DataGrid_View(List<CheckListXML> CheckList)
+        private void BindCheckList(List<CheckListXML> CheckList)
         {
             // Clearing DataSource first makes the grid rebuild its rows from the binding source,
             // so the Rows indexes used below line up with the new CheckList entries.
@@ -3389,7 +3389,7 @@ namespace PlanBuilder.Controls
                 }
             }
 
-            DataGrid_View(CheckListItem);
+            BindCheckList(CheckListItem);
             // This needs a selected node. If none is selected it throws, and if the node's Tag is
             // not a ContentItemRecord, _sg is null when passed on.
             ContentItemRecord _sg = treeViewMain.SelectedNode.Tag as ContentItemRecord;

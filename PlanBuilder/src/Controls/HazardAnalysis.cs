@@ -651,7 +651,7 @@ namespace PlanBuilder.Controls
                         HACheckListBindingSource.Add(item1);
                     }
 
-                    DataGrid_View(list);
+                    BindCheckList(list);
                 }
                 // The 1a gates run only inside a step heading and never on 1a itself, so 1a stays
                 // reachable while it is still incomplete.
@@ -1057,7 +1057,7 @@ namespace PlanBuilder.Controls
         /// warning is shown. A blank or whitespace-only name is also rejected. The duplicate check
         /// runs first, so a blank name that is already a key gets the duplicate warning.
         /// </summary>
-        private void AddProduct(string Product_name, string iid = "")
+        private void AddProduct(string productName, string iid = "")
         {
             Dictionary<string, string> dict = GuidanceManager.Instance.CreateList3ByIDs();
             Boolean existnowProdName = false;
@@ -1066,14 +1066,14 @@ namespace PlanBuilder.Controls
             // steps.
             foreach (KeyValuePair<string, string> kvp in dict)
             {
-                if (kvp.Key == Product_name)
+                if (kvp.Key == productName)
                     existnowProdName = true;
             }
 
             if (!existnowProdName)
             {
 
-                if (string.IsNullOrWhiteSpace(Product_name))
+                if (string.IsNullOrWhiteSpace(productName))
                 {
                     MessageB Msg1 = new MessageB("Process Step Name Cannot be Blank, please add a Process Step Name.", "Warning", "OK", "Warning");
                     Msg1.ShowDialog();
@@ -1097,7 +1097,7 @@ namespace PlanBuilder.Controls
 
                     // The new heading is created under the id of the first heading in the tree.
                     // iid is passed through unchanged; by default it is empty.
-                    HeadingXML1 packageHeading = GuidanceManager.Instance.CreateResponseHeading3(Product_name, rotaryHeading.id, false, iid);
+                    HeadingXML1 packageHeading = GuidanceManager.Instance.CreateResponseHeading3(productName, rotaryHeading.id, false, iid);
 
 
                     string label;
@@ -1217,7 +1217,7 @@ For more information and resources on the types of preventive controls a facilit
             }
             else
             {
-                // The message shows textBoxProductName.Text, not Product_name. The two are the
+                // The message shows textBoxProductName.Text, not productName. The two are the
                 // same only when called from buttonAddProduct_Click.
                 MessageB Msg2 = new MessageB("Process Step Name: " + textBoxProductName.Text + " already exists! Please enter a Process Step Name that is unique", "Warning", "OK", "Warning");
                 Msg2.ShowDialog();
@@ -1257,16 +1257,16 @@ For more information and resources on the types of preventive controls a facilit
                 // Both flags reset for each heading. Once either becomes false, every later
                 // subheading of that heading is skipped, so everything after the
                 // hazard-identification subheading is hidden.
-                bool flag4rel = true;
-                bool flag4rel11 = true;
-                ContentItemRecord1 a1 = null;
+                bool showAfter1a = true;
+                bool showAfter2a = true;
+                ContentItemRecord1 item1a = null;
                 foreach (SubHeadingXML1 subheading in heading.items)
                 {
 
                     string label = subheading.label;
 
 
-                    if (flag4rel == true && flag4rel11 == true)
+                    if (showAfter1a == true && showAfter2a == true)
                     {
                         if ((subheading.items != null) && (subheading.items.Count > 0))
                         {
@@ -1298,27 +1298,27 @@ For more information and resources on the types of preventive controls a facilit
                             // after the 1a subheading is built.
                             if (label == "Identifying known or reasonably foreseeable hazards" && this.checkBox2.Checked == true && this.checkBox4.Checked == true && this.checkBox6.Checked == true)
                             {
-                                flag4rel = false;
+                                showAfter1a = false;
                             }
 
 
 
                             if (label == "Identifying known or reasonably foreseeable hazards")
-                                a1 = itemN;
+                                item1a = itemN;
 
-                            if (a1 != null && itemN.measureStatement.StartsWith("For each known or reasonably foreseeable hazard, is a preventive control required?"))
+                            if (item1a != null && itemN.measureStatement.StartsWith("For each known or reasonably foreseeable hazard, is a preventive control required?"))
                             {
                                 subheadingNode.ImageKey = "Folder";
-                                // A category counts as "No" if it is stored on a1 or ticked on the
-                                // form now. With biological and chemical "No", flag4rel11 stays
-                                // true only while physical is "No" neither on a1 nor on the form.
-                                if (((a1.checkBox2 == true) || !(a1.checkBox2) && (this.checkBox2.Checked == true)) &&
-                                     ((a1.checkBox4 == true) || !(a1.checkBox4) && (this.checkBox4.Checked == true)))
+                                // A category counts as "No" if it is stored on item1a or ticked on the
+                                // form now. With biological and chemical "No", showAfter2a stays
+                                // true only while physical is "No" neither on item1a nor on the form.
+                                if (((item1a.checkBox2 == true) || !(item1a.checkBox2) && (this.checkBox2.Checked == true)) &&
+                                     ((item1a.checkBox4 == true) || !(item1a.checkBox4) && (this.checkBox4.Checked == true)))
                                 {
-                                    flag4rel11 = (a1.checkBox6 == false) && ((a1.checkBox6 == true) || !(this.checkBox6.Checked));
+                                    showAfter2a = (item1a.checkBox6 == false) && ((item1a.checkBox6 == true) || !(this.checkBox6.Checked));
                                 }
                                 else
-                                    flag4rel11 = true;
+                                    showAfter2a = true;
                             }
 
 
@@ -2351,7 +2351,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 comboBox1.SelectedItem = null;
                 // The grid is rebuilt before saving, so the grouping and read-only styling match
                 // the new list.
-                CheckList = DataGrid_View(CheckList);
+                CheckList = BindCheckList(CheckList);
                 GuidanceManager.Instance.ResponseHACheckList(CheckList, top);
             }
         }
@@ -2403,7 +2403,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             SubHeadingXML1 subHeading = GuidanceManager.Instance.FindSubHeading(mainRecord);
             HeadingXML1 top = GuidanceManager.Instance.FindHeading3(subHeading);
             GuidanceManager.Instance.ResponseHACheckList(CheckList, top);
-            CheckList = DataGrid_View(CheckList);
+            CheckList = BindCheckList(CheckList);
         }
         /// <summary>
         /// Values repeated from the row above are shown as blank, to support the merged look.
@@ -2418,7 +2418,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
                 e.FormattingApplied = true;
             }
         }
-        private List<HACheckListXML1> DataGrid_View(List<HACheckListXML1> CheckList)
+        private List<HACheckListXML1> BindCheckList(List<HACheckListXML1> CheckList)
         {
             // DataSource is set to null first so the grid rebinds to the list returned by GetHA.
             dataGridView1.DataSource = null;
@@ -2660,7 +2660,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             PlanBuilderDAL.HeadingXML1 heading1 = GuidanceManager.Instance.FindHeading3(subHeading);
             heading1.CheckList = chkList;
 
-            chkList = DataGrid_View(chkList);
+            BindCheckList(chkList);
         }
 
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
