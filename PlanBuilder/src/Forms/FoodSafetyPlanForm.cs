@@ -67,8 +67,7 @@ namespace PlanBuilder.Forms
             
             this.VulnerabilityXMLBindingSource.DataSource =
                 GuidanceManager.Instance.GetVulnerabilitiesForReport();
-            List<PSProdSteps> obj = GuidanceManager.Instance.GetProdStep("");
-            this.ProductStepsBindingSource.DataSource = obj;
+            this.ProductStepsBindingSource.DataSource = GuidanceManager.Instance.GetProdStep("");
             this.ActionItemBindingSource.DataSource = GuidanceManager.Instance.GetActionItems();
             // This one binding source feeds both the DataSetHA and DataSetHA2 report datasets, so
             // both show the same rows.
@@ -194,9 +193,9 @@ namespace PlanBuilder.Forms
 
             // The export list is fetched again here. The Find call matches by name, so it does not
             // matter whether this list holds the same extension objects as the earlier one.
-            RenderingExtension rptExecLink = reportViewer1.LocalReport.ListRenderingExtensions().ToList().Find(EXCELOPENXML);
-            FieldInfo fiExecLink = rptExecLink.GetType().GetField("m_isVisible", BindingFlags.NonPublic | BindingFlags.Instance);
-            fiExecLink.SetValue(rptExecLink, false);
+            RenderingExtension rptExcelLink = reportViewer1.LocalReport.ListRenderingExtensions().ToList().Find(EXCELOPENXML);
+            FieldInfo fiExcelLink = rptExcelLink.GetType().GetField("m_isVisible", BindingFlags.NonPublic | BindingFlags.Instance);
+            fiExcelLink.SetValue(rptExcelLink, false);
             #endregion
         }
 
