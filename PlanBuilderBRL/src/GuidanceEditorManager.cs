@@ -375,20 +375,17 @@ namespace PlanBuilderBRL
         /// </summary>
         public GuidanceHeadingXML FindGuidanceParent(GuidanceSubHeadingXML item)
         {
-            GuidanceHeadingXML parent = SearchForGuidanceItemByID(item.parentID) as GuidanceHeadingXML;
-            return parent;
+            return SearchForGuidanceItemByID(item.parentID) as GuidanceHeadingXML;
         }
 
         public GuidanceSubHeadingXML FindGuidanceParent(GuidanceQuestionXML item)
         {
-            GuidanceSubHeadingXML parent = SearchForGuidanceItemByID(item.parentID) as GuidanceSubHeadingXML;
-            return parent;
+            return SearchForGuidanceItemByID(item.parentID) as GuidanceSubHeadingXML;
         }
 
         public GuidanceQuestionXML FindGuidanceParent(GuidanceItemContentXML item)
         {
-            GuidanceQuestionXML parent = SearchForGuidanceItemByID(item.parentID) as GuidanceQuestionXML;
-            return parent;
+            return SearchForGuidanceItemByID(item.parentID) as GuidanceQuestionXML;
         }
 
         public GuidanceSubHeadingXML FindGuidanceSubHeading(GuidanceItemContentXML item)
@@ -520,8 +517,7 @@ namespace PlanBuilderBRL
         {
             int idx = Guidance.items.IndexOf(item);
             // False when the item is not in the list, since IndexOf then returns -1.
-            bool result = (idx != 0) ? false : true;
-            return result;
+            return idx == 0;
         }
 
         public bool IsFirstIndex(GuidanceSubHeadingXML item)
@@ -530,8 +526,7 @@ namespace PlanBuilderBRL
             if (parent == null) return false;
 
             int idx = parent.subHeadings.IndexOf(item);
-            bool result = (idx != 0) ? false : true;   
-            return result;
+            return idx == 0;
         }
 
         public bool IsFirstIndex(GuidanceQuestionXML item)
@@ -540,8 +535,7 @@ namespace PlanBuilderBRL
             if (parent == null) return false;
 
             int idx = parent.items.IndexOf(item);
-            bool result = (idx != 0) ? false : true;
-            return result;
+            return idx == 0;
         }
 
         public bool IsFirstIndex(GuidanceItemContentXML item)
@@ -550,16 +544,14 @@ namespace PlanBuilderBRL
             if (parent == null) return false;
 
             int idx = parent.items.IndexOf(item);
-            bool result = (idx != 0) ? false : true;
-            return result;
+            return idx == 0;
         }
 
         public bool IsLastIndex(GuidanceHeadingXML item)
         {
             int idx = Guidance.items.IndexOf(item);
             int count = Guidance.items.Count;
-            bool result = (idx == count - 1) ? true : false;
-            return result;
+            return idx == count - 1;
         }
 
         public bool IsLastIndex(GuidanceSubHeadingXML item)
@@ -569,8 +561,7 @@ namespace PlanBuilderBRL
 
             int idx = parent.subHeadings.IndexOf(item);
             int count = parent.subHeadings.Count;
-            bool result = (idx == count - 1) ? true : false;
-            return result;
+            return idx == count - 1;
         }
 
         public bool IsLastIndex(GuidanceQuestionXML item)
@@ -580,8 +571,7 @@ namespace PlanBuilderBRL
 
             int idx = parent.items.IndexOf(item);
             int count = parent.items.Count;
-            bool result = (idx == count - 1) ? true : false;
-            return result;
+            return idx == count - 1;
         }
 
         public bool IsLastIndex(GuidanceItemContentXML item)
@@ -591,8 +581,7 @@ namespace PlanBuilderBRL
 
             int idx = parent.items.IndexOf(item);
             int count = parent.items.Count;
-            bool result = (idx == count - 1) ? true : false;
-            return result;
+            return idx == count - 1;
         }
 
         /// <summary>

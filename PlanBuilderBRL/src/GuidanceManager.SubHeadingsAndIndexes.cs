@@ -908,8 +908,7 @@ namespace PlanBuilderBRL
                ContentItemRecord itemRecord
                )
         {
-            item = itemRecord.checkList;
-            return item;
+            return itemRecord.checkList;
         }
 
         /// <summary>
@@ -932,17 +931,15 @@ namespace PlanBuilderBRL
                HeadingXML1 itemRecord
                )
         {
-            item = itemRecord.CheckList;
-            return item;
+            return itemRecord.CheckList;
         }
 
         public List<string> GetComboBoxCheckList(
                HeadingXML1 itemRecord
                )
         {
-            List<HACheckListXML1> temp = itemRecord.CheckList;
             List<string> list = new List<string>();
-            foreach(HACheckListXML1 l in temp)
+            foreach(HACheckListXML1 l in itemRecord.CheckList)
             {
                 list.Add(l.HazardType);
             }
@@ -1159,11 +1156,11 @@ namespace PlanBuilderBRL
             return list;
         }
 
-        public void UpdateList3ByIDs(string label, string idd )
+        public void UpdateList3ByIDs(string label, string iid)
         {
             foreach (HeadingXML1 g in m_Response.items1)
             {
-               if (g.label != "Hazard Analysis" && g.iid == idd ) 
+               if (g.label != "Hazard Analysis" && g.iid == iid) 
                {
                    g.label = label;
                }
@@ -1208,13 +1205,11 @@ namespace PlanBuilderBRL
         /// </summary>
         public List<List<string>> CreateListHazardByIDs(string PC)
         {
-            string it = "";
             List<List<string>> final = new List<List<string>>();
             List<string> temp;
             foreach (HeadingXML1 g in m_Response.items1)
             {
                 temp = new List<string>();
-                it = g.label;
                 foreach (HACheckListXML1 i in g.CheckList)
                 {
                     if (i.cb2aY && i.cb2dY && i.PreventiveControlName == PC)

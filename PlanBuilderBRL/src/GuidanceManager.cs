@@ -141,8 +141,7 @@ namespace PlanBuilderBRL
 			{
 				// A new, empty data set is returned on every read, so changes made to one result
 				// are not kept.
-				HazardAnalysisDS hazardAnalysisPCList = new HazardAnalysisDS();
-				return hazardAnalysisPCList;
+				return new HazardAnalysisDS();
 			}
 		}
 
@@ -204,8 +203,7 @@ namespace PlanBuilderBRL
 			{
 				// A new GuidanceXML is extracted from the current response on every read. Edits to
 				// the returned object are not stored here.
-				PlanBuilderDAL.GuidanceXML newGuidance = ExtractGuidanceFromResponse(m_Response);
-				return newGuidance;
+				return ExtractGuidanceFromResponse(m_Response);
 			}
 		}
 
