@@ -997,12 +997,11 @@ namespace PlanBuilder.Controls
             // height and the top check against 0.
             if (pt.Y + 30 > treeViewMain.Height)
             {
-                // For WM_VSCROLL, a wParam of 1 scrolls one line down and 0 scrolls one line up.
-                SendMessage(treeViewMain.Handle, WM_VSCROLL, 1, 0);
+                SendMessage(treeViewMain.Handle, WM_VSCROLL, (int)ScrollBarCommands.SB_LINEDOWN, 0);
             } // Scroll Down
             else if (pt.Y < 30)
             {
-                SendMessage(treeViewMain.Handle, WM_VSCROLL, 0, 0);
+                SendMessage(treeViewMain.Handle, WM_VSCROLL, (int)ScrollBarCommands.SB_LINEUP, 0);
             }       // Scroll Up
         }
 
