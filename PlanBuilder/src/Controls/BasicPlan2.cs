@@ -1366,7 +1366,7 @@ namespace PlanBuilder.Controls
         /// Shows the input controls that fit the given item number label, such as "3c" or "6a".
         /// Later checks override earlier ones, so the order of the blocks matters.
         /// </summary>
-        private void VisibleSections(bool checkBoxYesFlag, string itemNumberLabelFlag)
+        private void VisibleSections(bool checkBoxYesFlag, string itemNumberLabel)
         {
 
             // These are reset on every call because one set of controls serves every question.
@@ -1382,7 +1382,7 @@ namespace PlanBuilder.Controls
             }
 
             // Items "2a" and "6b" take supplier names.
-            if (itemNumberLabelFlag == "2a" || itemNumberLabelFlag == "6b")
+            if (itemNumberLabel == "2a" || itemNumberLabel == "6b")
             {
                 labelSupplierName.Visible = true;
                 textBoxSupplierName.Visible = true;
@@ -1397,10 +1397,10 @@ namespace PlanBuilder.Controls
             }
 
             // For "3b" the check boxes are left exactly as the previous item set them.
-            if (itemNumberLabelFlag == "3b")
+            if (itemNumberLabel == "3b")
             {
             }
-            else if (itemNumberLabelFlag == "3c")
+            else if (itemNumberLabel == "3c")
             {
                 // For "3c", two check boxes are relabelled and the rest are hidden.
                 checkBox1.Text = "supplier";
@@ -1413,7 +1413,7 @@ namespace PlanBuilder.Controls
                 checkBox6.Visible = false;
                 groupBox3a.Visible = true;
             }
-            else if (itemNumberLabelFlag == "3d")
+            else if (itemNumberLabel == "3d")
             {
                 checkBox1.Visible = false;
                 checkBox2.Visible = false;
@@ -1423,7 +1423,7 @@ namespace PlanBuilder.Controls
                 checkBox6.Visible = false;
                 groupBox3a.Visible = true;
             }
-            else if (itemNumberLabelFlag == "3e")
+            else if (itemNumberLabel == "3e")
             {
                 checkBox1.Visible = false;
                 checkBox2.Visible = false;
@@ -1433,7 +1433,7 @@ namespace PlanBuilder.Controls
                 checkBox6.Visible = false;
                 groupBox3a.Visible = true;
             }
-            else if (itemNumberLabelFlag == "3g")
+            else if (itemNumberLabel == "3g")
             {
                 checkBox1.Visible = false;
                 checkBox2.Visible = false;
@@ -1443,7 +1443,7 @@ namespace PlanBuilder.Controls
                 checkBox6.Visible = false;
                 groupBox3a.Visible = false;
             }
-            else if (itemNumberLabelFlag == "3h")
+            else if (itemNumberLabel == "3h")
             {
                 checkBox1.Text = "Supplier qualifies for modified requirements";
                 checkBox1.Visible = true;
@@ -1454,13 +1454,13 @@ namespace PlanBuilder.Controls
                 checkBox6.Visible = false;
                 groupBox3a.Visible = false;
             }
-            else if (itemNumberLabelFlag == "3l")
+            else if (itemNumberLabel == "3l")
             {
                 groupBox3a.Visible = false;
                 textBoxComments.Visible = true;
                 labelComments.Visible = true;
             }
-            else if (itemNumberLabelFlag == "3i")
+            else if (itemNumberLabel == "3i")
             {
                 checkBox1.Text = "Onsite audit";
                 checkBox2.Text = "Other verification activity";
@@ -1472,7 +1472,7 @@ namespace PlanBuilder.Controls
                 checkBox6.Visible = false;
                 groupBox3a.Visible = true;
             }
-            else if (itemNumberLabelFlag == "3m")
+            else if (itemNumberLabel == "3m")
             {
                 checkBox1.Visible = false;
                 checkBox2.Visible = false;
@@ -1482,11 +1482,11 @@ namespace PlanBuilder.Controls
                 checkBox6.Visible = false;
                 groupBox3a.Visible = false;
             }
-            else if (itemNumberLabelFlag == "3j")
+            else if (itemNumberLabel == "3j")
             {
                 groupBox3a.Visible = false;
             }
-            else if (itemNumberLabelFlag == "3k")
+            else if (itemNumberLabel == "3k")
             {
                 // The texts are set but the boxes stay hidden, so the new labels do not show for
                 // "3k".
@@ -1501,14 +1501,14 @@ namespace PlanBuilder.Controls
                 checkBox6.Visible = false;
                 groupBox3a.Visible = false;
             }
-            else if (itemNumberLabelFlag == "6a")
+            else if (itemNumberLabel == "6a")
             {
                 // For "6a", the ignore and currently-doing boxes act as a Yes/No pair.
                 checkBoxIgnore.Text = "Yes";
                 checkBoxCurrentlyDoing.Text = "No";
                 groupBox3a.Visible = false;
             }
-            else if (itemNumberLabelFlag == "5a")
+            else if (itemNumberLabel == "5a")
             {
                 dataGridViewSupplier.Visible = true;
                 textBoxComments.Visible = false;
@@ -1533,7 +1533,7 @@ namespace PlanBuilder.Controls
 
             // This decides the ignore and currently-doing boxes again, whatever the earlier blocks
             // set.
-            if (itemNumberLabelFlag == "1a" || itemNumberLabelFlag == "1b" || itemNumberLabelFlag == "1c" || itemNumberLabelFlag == "2c" || itemNumberLabelFlag == "3f" || itemNumberLabelFlag == "6a")
+            if (itemNumberLabel == "1a" || itemNumberLabel == "1b" || itemNumberLabel == "1c" || itemNumberLabel == "2c" || itemNumberLabel == "3f" || itemNumberLabel == "6a")
             {
                 checkBoxIgnore.Visible = true;
                 checkBoxCurrentlyDoing.Visible = true;
@@ -1546,14 +1546,14 @@ namespace PlanBuilder.Controls
 
             // This runs after the branches above, so it hides the comments even where they were
             // just shown.
-            if (itemNumberLabelFlag == "1a" || itemNumberLabelFlag == "2b")
+            if (itemNumberLabel == "1a" || itemNumberLabel == "2b")
             {
                 labelComments.Visible = false;
                 textBoxComments.Visible = false;
             }
 
             // Items "2b" and "6c" trade the comment box for ingredient entry.
-            if (itemNumberLabelFlag == "2b" || itemNumberLabelFlag == "6c")
+            if (itemNumberLabel == "2b" || itemNumberLabel == "6c")
             {
                 buttonAddIngredient.Visible = true;
                 textBoxIngredientName.Visible = true;

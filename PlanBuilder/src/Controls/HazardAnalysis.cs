@@ -2202,7 +2202,7 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
         {
             DataGridViewCell cell1 = dataGridView1[column, row];
             DataGridViewCell cell2 = dataGridView1[column, row - 1];
-            if (cell1.Value == null || cell2.Value == null || cell1.FormattedValueType == Type.GetType("System.Boolean") || column == 1 || column == 3 || column == 2 || column == 5 || column == 4 || column == 6)
+            if (cell1.Value == null || cell2.Value == null || cell1.FormattedValueType == typeof(bool) || column == 1 || column == 3 || column == 2 || column == 5 || column == 4 || column == 6)
             {
                 return false;
             }
