@@ -1405,18 +1405,15 @@ For more information and resources on the types of preventive controls a facilit
                 HeadingXML1 hOuter = GuidanceManager.Instance.FindHeading3(sOuter);
 
 
-                #region Fixed
                 // When a subheading or heading node is selected instead of a question, the number
                 // is taken from the first question of its first subheading.
                 if (hOuter == null)
                 {
-                    #region
                     sOuter = treeViewMain.SelectedNode.Tag as SubHeadingXML1;
                     hOuter = GuidanceManager.Instance.FindHeading3(sOuter);
 
                     if (hOuter != null)
                         s2 = hOuter.items[0].items[0].items[0].itemNumberLabel;
-                    #endregion
                 }
 
 
@@ -1446,7 +1443,6 @@ For more information and resources on the types of preventive controls a facilit
                     if (checkBH == false || checkBH1 == false || checkBox1.Checked == false)
                         GuidanceManager.Instance.HazardResponseItemsBH(hOuter);
                 }
-                #endregion
             }
         }
 
