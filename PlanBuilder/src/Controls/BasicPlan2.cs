@@ -3217,8 +3217,8 @@ namespace PlanBuilder.Controls
                 dataGridViewSupplier.Rows[e.RowIndex].Cells[0].Value = true;
             }
             // When the second column becomes false, sub-rows are shown; when it becomes true, they
-            // are hidden. This happens only when the click was in column 1, because ShowSupplierSubRows
-            // ignores other columns.
+            // are hidden. This happens only when the click was in column 1, because
+            // ShowSupplierSubRows ignores other columns.
             if ((bool)dataGridViewSupplier.Rows[e.RowIndex].Cells[0].Value == false)
             {
                 dataGridViewSupplier.Rows[e.RowIndex].Cells[0].Value = true;

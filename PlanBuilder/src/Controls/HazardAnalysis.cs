@@ -1112,9 +1112,9 @@ namespace PlanBuilder.Controls
                         // These three subheadings are siblings under the step heading. They are
                         // created in reverse order of how the questions read; what that does to
                         // the display order depends on CreateResponseSubHeading3, which is not
-                        // shown here. treeNodeRefresh and RemoveSubHeadingsAfter1a find them by their exact
-                        // label text, so a change to any of these strings here must also be made
-                        // in those methods.
+                        // shown here. treeNodeRefresh and RemoveSubHeadingsAfter1a find them by
+                        // their exact label text, so a change to any of these strings here must
+                        // also be made in those methods.
                         label = "Identifying at which processing step the preventive control will be applied";
                         description = "";
                         image = "";
@@ -1876,8 +1876,9 @@ Supply-Chain preventive controls may be necessary when a manufacturer relies on 
             RemoveSubHeadingsAfter1a();
             if (checkBox4.Checked == true && treeViewMain.SelectedNode.Text.Substring(0, 2) == "2a")
             {
-                // The 2a record sits two visible nodes above, back at 1a. RemoveSubHeadingsAfter2a runs only
-                // when every other type is answered "No", either saved on 1a or ticked now.
+                // The 2a record sits two visible nodes above, back at 1a. RemoveSubHeadingsAfter2a
+                // runs only when every other type is answered "No", either saved on 1a or ticked
+                // now.
                 ContentItemRecord1 Record = treeViewMain.SelectedNode.PrevVisibleNode.PrevVisibleNode.Tag as ContentItemRecord1;
                 if ((Record.checkBox2 || (!Record.checkBox2 && checkBox2.Checked)) && (Record.checkBox6 || (!Record.checkBox6 && checkBox6.Checked)))
                 {
